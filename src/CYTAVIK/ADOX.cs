@@ -1,0 +1,6 @@
+namespace CYTAVIK
+{
+    internal class ADOX
+    {
+    }
+}

@@ -1,0 +1,876 @@
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using SCardTK.Properties;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Text;
+using System.Globalization;
+using System.Media;
+using System.Windows.Forms;
+
+
+namespace SCardTK
+{
+    public partial class PBCARDForm : Form
+    {
+		
+		        
+        /// <summary>
+        /// Builds the first GENERATE AC data from Cdol1 and logs the exchange. Fields are appended
+        /// in the fixed order of the blocks below, not in the order the tags appear in Cdol1. The
+        /// formatted amount stays in montant_temp for Found_Cdol2.
+        /// </summary>
+        private void Found_Cdol1(int type_cryp)
+		{
+			Cdol1_Temp = "" ;
+
+			montant_temp = tag_montant;
+			
+			
+				
+            if (Cdol1.Contains("9F02"))
+			{
+				// The decimal point, line breaks and spaces are stripped, so "12.50" becomes
+				// "1250".
+				if (montant_temp.Contains("."))
+				{
+					montant_temp = montant_temp.Replace(".", "");
+				}
+				
+				if (montant_temp.Contains("\r\n"))
+				{
+					montant_temp = montant_temp.Replace("\r\n", "");
+				}
+				
+				if (montant_temp.Contains("\n"))
+				{
+					montant_temp = montant_temp.Replace("\n", "");
+				}
+				
+				if (montant_temp.Contains(" "))
+				{
+					montant_temp = montant_temp.Replace(" ", "");
+				}
+				// Padding gives at least twelve digits ("1250" becomes "000000001250"). A longer
+				// string is not cut here, but only its first twelve characters are used below.
+				montant_temp = montant_temp.PadLeft(12, '0');
+				
+				montant_temp = montant_temp.ToUpper();
+					// Six two-digit groups, each followed by a space: "000000001250" gives "00 00
+					// 00 00 12 50 ".
+					montant_temp = montant_temp.Substring(0, 2) + " " + montant_temp.Substring(2, 2) + " " + montant_temp.Substring(4, 2) + " " + montant_temp.Substring(6, 2) + " " + montant_temp.Substring(8, 2) + " " + montant_temp.Substring(10, 2) + " ";
+				Cdol1_Temp += montant_temp;
+			}
+			
+			
+			
+			if (Cdol1.Contains("9F03"))
+			{
+				// Reuses montant_temp, so this field repeats the amount as the 9F02 block above
+				// left it.
+				Cdol1_Temp += montant_temp;
+			}
+			
+			
+			if (Cdol1.Contains("9F1A"))
+			{
+				Cdol1_Temp += " 02 50 ";
+			}
+			
+			
+			
+		
+            if (Cdol1.Contains("95"))
+			{
+				// The TabIndex of each of the 40 TVRterminal controls is read as one binary digit,
+				// so each must be 0 or 1. The digits 2 to 9 make the parse throw FormatException,
+				// and 10 or 11 make the bit string longer. The leading "1111" puts an F hex digit
+				// in front.
+				TVR_Temp = Convert.ToString(Convert.ToInt64("1111" + TVRterminal1.TabIndex + TVRterminal2.TabIndex + TVRterminal3.TabIndex + TVRterminal4.TabIndex + TVRterminal5.TabIndex + TVRterminal6.TabIndex + TVRterminal7.TabIndex + TVRterminal8.TabIndex + TVRterminal9.TabIndex + TVRterminal10.TabIndex + TVRterminal11.TabIndex + TVRterminal12.TabIndex + TVRterminal13.TabIndex + TVRterminal14.TabIndex + TVRterminal15.TabIndex + TVRterminal16.TabIndex + TVRterminal17.TabIndex + TVRterminal18.TabIndex + TVRterminal19.TabIndex + TVRterminal20.TabIndex + TVRterminal21.TabIndex + TVRterminal22.TabIndex + TVRterminal23.TabIndex + TVRterminal24.TabIndex + TVRterminal25.TabIndex + TVRterminal26.TabIndex + TVRterminal27.TabIndex + TVRterminal28.TabIndex + TVRterminal29.TabIndex + TVRterminal30.TabIndex + TVRterminal31.TabIndex + TVRterminal32.TabIndex + TVRterminal33.TabIndex + TVRterminal34.TabIndex + TVRterminal35.TabIndex + TVRterminal36.TabIndex + TVRterminal37.TabIndex + TVRterminal38.TabIndex + TVRterminal39.TabIndex + TVRterminal40.TabIndex , 2), 16);
+				TVR_Temp = TVR_Temp.ToUpper();
+				TVR_Temp = TVR_Temp.Remove(0,4);
+				// A result of ten or fewer hex digits is replaced by ten zeros, which keeps the
+				// five-byte split below in range.
+				if (TVR_Temp.Length <= 10)
+				{
+					TVR_Temp = "0000000000";
+				}
+				
+				// Only the first ten hex digits are kept, as five bytes each followed by a space.
+				TVR_Temp = TVR_Temp.Substring(0, 2) + " "  + TVR_Temp.Substring(2, 2) + " "  + TVR_Temp.Substring(4, 2) + " "  + TVR_Temp.Substring(6, 2) + " "  + TVR_Temp.Substring(8, 2) + " ";
+
+				Cdol1_Temp += TVR_Temp;
+				
+				
+			}
+			
+			
+		
+			if (Cdol1.Contains("5F2A"))
+			{
+				// Fixed bytes that nothing on the form changes.
+				Cdol1_Temp += " 09 78 ";
+			}
+			
+			
+			
+			if (Cdol1.Contains("9F1A"))
+			{
+				Cdol1_Temp += "02 50 ";
+			}
+			
+			
+			
+			if (Cdol1.Contains("9A"))
+			{
+				// The date text is appended as ToString gives it. The replacements at the end turn
+				// its ':' and '/' separators into byte spacing.
+				Cdol1_Temp += date1.ToString(CultureInfo.InvariantCulture);
+			}
+			
+			if (Cdol1.Contains("9C"))
+			{
+				Cdol1_Temp += " 00 ";
+			}
+			
+			if (Cdol1.Contains("9F37"))
+			{
+				Cdol1_Temp += "00 00 00 00 ";
+			}
+			
+			
+            // These replacements run over the whole assembled string, not only the date text.
+            if (Cdol1_Temp.Contains(":"))
+			{
+				Cdol1_Temp = Cdol1_Temp.Replace(":", " ");
+			}
+			
+            if (Cdol1_Temp.Contains("/"))
+			{
+				Cdol1_Temp = Cdol1_Temp.Replace("/", " ");
+			}
+			
+            // Only the literal "2013" is split into two byte groups, and any other four-digit run
+            // stays one group.
+            if (Cdol1_Temp.Contains("2013"))
+			{
+				Cdol1_Temp = Cdol1_Temp.Replace("2013", "20 13");
+			}
+			
+			buttonStepByStepNow.Text = "    FIRST GENERATE AC  ";
+			buttonStepByStep.Text = "    2nd GENERATE AC  ";
+
+			
+            // If type_cryp matches none of the three constants, ValueFirst_Generate keeps its
+            // earlier text.
+            if (type_cryp == ARQC_Crypto)
+			{
+				// "80 " and L_Cdol1 go in front of the data, the same prefix the log uses below.
+				ValueFirst_Generate.Text = "1st GENERATE AC\r\n\r\nARQC\r\n80 " + L_Cdol1+ Cdol1_Temp;
+			
+			}
+			
+			if (type_cryp == AAC_Crypto)
+			{
+				ValueFirst_Generate.Text = "1st GENERATE AC\r\n\r\nAAC\r\n80 " + L_Cdol1+ Cdol1_Temp;
+			
+			}
+			
+			if (type_cryp == TC_Crypto)
+			{
+				ValueFirst_Generate.Text = "1st GENERATE AC\r\n\r\nTC\r\n80 "+  L_Cdol1+ Cdol1_Temp;
+			
+			}
+			
+			
+			ResultTextBox.SelectionColor=Color.Black;
+			ResultTextBox.AppendText("\n ACTION : "); 
+			
+			ResultTextBox.SelectionColor=Color.Green;
+			ResultTextBox.AppendText(" FIRST GENERATE AC"); 
+			
+			
+			ResultTextBox.SelectionColor=Color.Black;
+			ResultTextBox.AppendText("\n SEND : "); 
+			
+			ResultTextBox.SelectionColor=Color.Blue;
+			ResultTextBox.AppendText(("80 " + L_Cdol1 + " "+ Cdol1_Temp)); 
+			
+			ResultTextBox.SelectionColor=Color.Black;
+			ResultTextBox.AppendText("\n RECEIVED : "); 
+			
+			// The received bytes and return code are fixed strings, so the log shows the same
+			// reply whatever was sent.
+			ResultTextBox.SelectionColor=Color.Red;
+			ResultTextBox.AppendText(" 80 FC FC 1E 18 06 00 00 00 90 00"); 
+			
+			ResultTextBox.SelectionColor=Color.Black;
+			ResultTextBox.AppendText("\n RETURN CODE: "); 
+			
+			ResultTextBox.SelectionColor=Color.Green;
+			ResultTextBox.AppendText(" 9000 -Success\r\n\r\n"); 
+			
+		}
+		
+		/// <summary>
+		/// Builds the second GENERATE AC data from Cdol2 and logs it. It reads montant_temp as
+		/// Found_Cdol1 left it, so that call must have run first. Fields again follow the fixed
+		/// block order, starting with 8A.
+		/// </summary>
+		void Found_Cdol2()
+		{
+			Cdol2_Temp = "" ;
+			
+			
+            if (Cdol2.Contains("8A"))
+			{
+				Cdol2_Temp += " 00 ";
+				
+				
+			}
+			
+			
+            if (Cdol2.Contains("9F02"))
+			{
+				
+				// Once Found_Cdol1 has formatted the amount, no dot or line break is left and
+				// these replacements change nothing. On an unformatted amount the dot becomes a
+				// space.
+				if (montant_temp.Contains("."))
+				{
+					montant_temp = montant_temp.Replace(".", " ");
+				}
+				
+				if (montant_temp.Contains("\r\n"))
+				{
+					montant_temp = montant_temp.Replace("\r\n", "");
+				}
+				Cdol2_Temp += montant_temp ;
+			}
+			
+			
+			
+			if (Cdol2.Contains("9F03"))
+			{
+				Cdol2_Temp +=  montant_temp ;
+			}
+			
+			
+			
+			if (Cdol2.Contains("9F1A"))
+			{
+				Cdol2_Temp += " 02 50 ";
+			}
+			
+			
+			
+            if (Cdol2.Contains("95"))
+			{
+				TVR_Temp = Convert.ToString(Convert.ToInt64("1111" + TVRterminal1.TabIndex + TVRterminal2.TabIndex + TVRterminal3.TabIndex + TVRterminal4.TabIndex + TVRterminal5.TabIndex + TVRterminal6.TabIndex + TVRterminal7.TabIndex + TVRterminal8.TabIndex + TVRterminal9.TabIndex + TVRterminal10.TabIndex + TVRterminal11.TabIndex + TVRterminal12.TabIndex + TVRterminal13.TabIndex + TVRterminal14.TabIndex + TVRterminal15.TabIndex + TVRterminal16.TabIndex + TVRterminal17.TabIndex + TVRterminal18.TabIndex + TVRterminal19.TabIndex + TVRterminal20.TabIndex + TVRterminal21.TabIndex + TVRterminal22.TabIndex + TVRterminal23.TabIndex + TVRterminal24.TabIndex + TVRterminal25.TabIndex + TVRterminal26.TabIndex + TVRterminal27.TabIndex + TVRterminal28.TabIndex + TVRterminal29.TabIndex + TVRterminal30.TabIndex + TVRterminal31.TabIndex + TVRterminal32.TabIndex + TVRterminal33.TabIndex + TVRterminal34.TabIndex + TVRterminal35.TabIndex + TVRterminal36.TabIndex + TVRterminal37.TabIndex + TVRterminal38.TabIndex + TVRterminal39.TabIndex + TVRterminal40.TabIndex, 2), 16) ;
+				TVR_Temp = TVR_Temp.ToUpper();
+				TVR_Temp = TVR_Temp.Remove(0,4);
+				if (TVR_Temp.Length <= 10)
+				{
+					TVR_Temp = "0000000000";
+				}
+				
+				TVR_Temp = TVR_Temp.Substring(0, 2) + " "  + TVR_Temp.Substring(2, 2) + " "  + TVR_Temp.Substring(4, 2) + " "  + TVR_Temp.Substring(6, 2) + " "  + TVR_Temp.Substring(8, 2) + " ";
+				
+				Cdol2_Temp += TVR_Temp;
+				
+				
+			}
+			
+			
+			
+			if (Cdol2.Contains("5F2A"))
+			{
+				Cdol2_Temp += " 09 78 ";
+			}
+			
+			
+			
+			if (Cdol2.Contains("9F1A"))
+			{
+				Cdol2_Temp +=  "02 50 ";
+			}
+			
+			
+			
+			if (Cdol2.Contains("9A"))
+			{
+				Cdol2_Temp += date1.ToString(CultureInfo.InvariantCulture) ;
+			}
+			
+			if (Cdol2.Contains("9C"))
+			{
+				Cdol2_Temp += " 00 ";
+			}
+			
+			if (Cdol2.Contains("9F37"))
+			{
+				// Last field, so no trailing space.
+				Cdol2_Temp += "00 00 00 00";
+			}
+			
+			
+            if (Cdol2_Temp.Contains(":"))
+			{
+				Cdol2_Temp = Cdol2_Temp.Replace(":", " ");
+			}
+			
+            if (Cdol2_Temp.Contains("/"))
+			{
+				Cdol2_Temp = Cdol2_Temp.Replace("/", " ");
+			}
+			
+            if (Cdol2_Temp.Contains("2013"))
+			{
+				Cdol2_Temp = Cdol2_Temp.Replace("2013", "20 13");
+			}
+			
+			
+			ResultTextBox.SelectionColor=Color.Black;
+			ResultTextBox.AppendText("\n ACTION : "); 
+			
+			ResultTextBox.SelectionColor=Color.Green;
+			ResultTextBox.AppendText(" SECOND GENERATE AC"); 
+			
+			
+			ResultTextBox.SelectionColor=Color.Black;
+			ResultTextBox.AppendText("\n SEND : "); 
+			
+			ResultTextBox.SelectionColor=Color.Blue;
+			ResultTextBox.AppendText(("80 " + L_Cdol2 + " "+ Cdol2_Temp)); 
+			
+			ResultTextBox.SelectionColor=Color.Black;
+			ResultTextBox.AppendText("\n RECEIVED : "); 
+			
+			ResultTextBox.SelectionColor=Color.Red;
+			ResultTextBox.AppendText(" 00 FC FC 1E 18 06 00 00 00 90 00"); 
+			
+			ResultTextBox.SelectionColor=Color.Black;
+			ResultTextBox.AppendText("\n RETURN CODE: "); 
+			
+			ResultTextBox.SelectionColor=Color.Green;
+			ResultTextBox.AppendText("9000 -Success \r\n\r\n"); 
+			
+		}
+		
+		/// <summary>
+		/// Decodes Cvm_list, a hex string without spaces, into the CVM fields. It holds eight
+		/// digits of X amount, eight of Y amount, then up to five rules of a two-digit code and a
+		/// two-digit condition.
+		/// </summary>
+		private void Remplissage_CVM_list()
+		{
+			
+			string xAmount = "";
+			string yAmount = "";
+			string cvmCode1, condition1;
+			string cvmCode2 = "";
+			string condition2 = "";
+			string cvmCode3 = "";
+			string condition3 = "";
+			string cvmCode4 = "";
+			string condition4 = "";
+			string cvmCode5 = "";
+			string condition5 = "";
+			
+			
+			// Everything is cleared first, so rules absent from a shorter list don't keep values
+			// from the previous run.
+			CVM1.Clear();
+			Cond1.Clear();
+			
+			CVM2.Clear();
+			Cond2.Clear();
+			
+			CVM3.Clear();
+			Cond3.Clear();
+			
+			CVM4.Clear();
+			Cond4.Clear();
+			
+			CVM5.Clear();
+			Cond5.Clear();
+			
+			
+			CVR1_bit1.Clear();
+			CVR1_bit2.Clear();
+			CVR1_bit3.Clear();
+			CVR1_bit4.Clear();
+			CVR1_bit5.Clear();
+			CVR1_bit6.Clear();
+			CVR1_bit7.Clear();
+			CVR1_bit8.Clear();
+			CVR1.Clear();
+			
+			CVR2_bit1.Clear();
+			CVR2_bit2.Clear();
+			CVR2_bit3.Clear();
+			CVR2_bit4.Clear();
+			CVR2_bit5.Clear();
+			CVR2_bit6.Clear();
+			CVR2_bit7.Clear();
+			CVR2_bit8.Clear();
+			CVR2.Clear();
+			
+			CVR3_bit1.Clear();
+			CVR3_bit2.Clear();
+			CVR3_bit3.Clear();
+			CVR3_bit4.Clear();
+			CVR3_bit5.Clear();
+			CVR3_bit6.Clear();
+			CVR3_bit7.Clear();
+			CVR3_bit8.Clear();
+			CVR3.Clear();
+			
+			CVR4_bit1.Clear();
+			CVR4_bit2.Clear();
+			CVR4_bit3.Clear();
+			CVR4_bit4.Clear();
+			CVR4_bit5.Clear();
+			CVR4_bit6.Clear();
+			CVR4_bit7.Clear();
+			CVR4_bit8.Clear();
+			CVR4.Clear();
+			
+			CVR5_bit1.Clear();
+			CVR5_bit2.Clear();
+			CVR5_bit3.Clear();
+			CVR5_bit4.Clear();
+			CVR5_bit5.Clear();
+			CVR5_bit6.Clear();
+			CVR5_bit7.Clear();
+			CVR5_bit8.Clear();
+			CVR5.Clear();
+			
+			
+			CVM_Description1.Clear();
+			CVM_Description2.Clear();
+			CVM_Description3.Clear();
+			CVM_Description4.Clear();
+			CVM_Description5.Clear();
+			
+			
+			X_Montant.Clear();
+			Y_Montant.Clear();
+			
+			
+			// Cvm_list must hold at least 20 characters, or these Substring calls throw
+			// ArgumentOutOfRangeException.
+			xAmount = Cvm_list.Substring(0, 8);
+			X_Montant.Text = xAmount;
+			
+			yAmount = Cvm_list.Substring(8, 8);
+			Y_Montant.Text = yAmount;
+			
+			
+			cvmCode1 = Cvm_list.Substring(16, 2);
+			condition1 = Cvm_list.Substring(18, 2);
+			
+			CVM1.Text = cvmCode1;
+			Cond1.Text = condition1;
+			
+			
+			// Prefixing "F" keeps the leading zeros. Code "1E" gives 0xF1E, binary "111100011110",
+			// and removing the four leading 1 bits leaves "00011110". The code must be two hex
+			// digits, or ToInt32 throws FormatException.
+			string cvmBits1 = Convert.ToString(Convert.ToInt32("F" + CVM1.Text, 16), 2);
+			cvmBits1 = cvmBits1.Remove(0,4);
+			// The first bit box is always set to "0", not taken from the code.
+			CVR1_bit1.Text = "0";
+			CVR1_bit2.Text = cvmBits1.Substring(1, 1);
+			CVR1_bit3.Text = cvmBits1.Substring(2, 1);
+			CVR1_bit4.Text = cvmBits1.Substring(3, 1);
+			CVR1_bit5.Text = cvmBits1.Substring(4, 1);
+			CVR1_bit6.Text = cvmBits1.Substring(5, 1);
+			CVR1_bit7.Text = cvmBits1.Substring(6, 1);
+			CVR1_bit8.Text = cvmBits1.Substring(7, 1);
+			CVR1.Text = Cond1.Text;
+			
+            
+			// Only the low six bits and the condition are passed. CVM_Descript is read right after
+			// the call, before the next rule's call runs.
+			Verification_CVM(cvmBits1.Substring(2, 6), CVR1.Text);
+			
+			CVM_Description1.Text = CVM_Descript;
+			
+           
+			// Rules two to five are decoded only when the string is longer than 21, 25, 29 and 33
+			// characters, and any rule after the fifth is ignored.
+			if (Cvm_list.Length > 21)
+			{
+				cvmCode2 = Cvm_list.Substring(20, 2);
+				condition2 = Cvm_list.Substring(22, 2);
+				
+				CVM2.Text = cvmCode2;
+				Cond2.Text = condition2;
+				
+				
+				string cvmBits2 = Convert.ToString(Convert.ToInt32("F" + CVM2.Text, 16), 2);
+				cvmBits2 = cvmBits2.Remove(0,4);
+				CVR2_bit1.Text = "0";
+				CVR2_bit2.Text = cvmBits2.Substring(1, 1);
+				CVR2_bit3.Text = cvmBits2.Substring(2, 1);
+				CVR2_bit4.Text = cvmBits2.Substring(3, 1);
+				CVR2_bit5.Text = cvmBits2.Substring(4, 1);
+				CVR2_bit6.Text = cvmBits2.Substring(5, 1);
+				CVR2_bit7.Text = cvmBits2.Substring(6, 1);
+				CVR2_bit8.Text = cvmBits2.Substring(7, 1);
+				CVR2.Text = Cond2.Text;
+				
+			
+				Verification_CVM(cvmBits2.Substring(2, 6), CVR2.Text);
+				
+				CVM_Description2.Text = CVM_Descript;
+				
+				
+			}
+			
+			if (Cvm_list.Length > 25)
+			{
+				cvmCode3 = Cvm_list.Substring(24, 2);
+				condition3 = Cvm_list.Substring(26, 2);
+				
+				
+				CVM3.Text = cvmCode3;
+				Cond3.Text = condition3;
+				
+				
+				string cvmBits3 = Convert.ToString(Convert.ToInt32("F" + CVM3.Text, 16), 2);
+				cvmBits3 = cvmBits3.Remove(0,4);
+				CVR3_bit1.Text = "0";
+				CVR3_bit2.Text = cvmBits3.Substring(1, 1);
+				CVR3_bit3.Text = cvmBits3.Substring(2, 1);
+				CVR3_bit4.Text = cvmBits3.Substring(3, 1);
+				CVR3_bit5.Text = cvmBits3.Substring(4, 1);
+				CVR3_bit6.Text = cvmBits3.Substring(5, 1);
+				CVR3_bit7.Text = cvmBits3.Substring(6, 1);
+				CVR3_bit8.Text = cvmBits3.Substring(7, 1);
+				CVR3.Text = Cond3.Text;
+				
+            
+				Verification_CVM(cvmBits3.Substring(2, 6), CVR3.Text);
+				
+				CVM_Description3.Text = CVM_Descript;
+				
+				
+			}
+			
+			if (Cvm_list.Length > 29)
+			{
+				cvmCode4 = Cvm_list.Substring(28, 2);
+				condition4 = Cvm_list.Substring(30, 2);
+				
+				
+				CVM4.Text = cvmCode4;
+				Cond4.Text = condition4;
+				
+				
+				string cvmBits4 = Convert.ToString(Convert.ToInt32("F" + CVM4.Text, 16), 2);
+				cvmBits4 = cvmBits4.Remove(0,4);
+				CVR4_bit1.Text = "0";
+				CVR4_bit2.Text = cvmBits4.Substring(1, 1);
+				CVR4_bit3.Text = cvmBits4.Substring(2, 1);
+				CVR4_bit4.Text = cvmBits4.Substring(3, 1);
+				CVR4_bit5.Text = cvmBits4.Substring(4, 1);
+				CVR4_bit6.Text = cvmBits4.Substring(5, 1);
+				CVR4_bit7.Text = cvmBits4.Substring(6, 1);
+				CVR4_bit8.Text = cvmBits4.Substring(7, 1);
+				CVR4.Text = Cond4.Text;
+				
+            
+				Verification_CVM(cvmBits4.Substring(2, 6), CVR4.Text);
+				
+				CVM_Description4.Text = CVM_Descript;
+				
+				
+				
+			}
+			
+			if (Cvm_list.Length > 33)
+			{
+				cvmCode5 = Cvm_list.Substring(32, 2);
+				condition5 = Cvm_list.Substring(34, 2);
+				
+				
+				CVM5.Text = cvmCode5;
+				Cond5.Text = condition5;
+				
+				
+				string cvmBits5 = Convert.ToString(Convert.ToInt32("F" + CVM5.Text, 16), 2);
+				cvmBits5 = cvmBits5.Remove(0,4);
+				CVR5_bit1.Text = "0";
+				CVR5_bit2.Text = cvmBits5.Substring(1, 1);
+				CVR5_bit3.Text = cvmBits5.Substring(2, 1);
+				CVR5_bit4.Text = cvmBits5.Substring(3, 1);
+				CVR5_bit5.Text = cvmBits5.Substring(4, 1);
+				CVR5_bit6.Text = cvmBits5.Substring(5, 1);
+				CVR5_bit7.Text = cvmBits5.Substring(6, 1);
+				CVR5_bit8.Text = cvmBits5.Substring(7, 1);
+				CVR5.Text = Cond5.Text;
+				
+            
+				Verification_CVM(cvmBits5.Substring(2, 6), CVR5.Text);
+				
+				CVM_Description5.Text = CVM_Descript;
+				
+				
+			}
+			
+			
+			
+		}
+		
+		/// <summary>
+		/// Ticks IacDenialN when character N-1 of binaryIac_Denial is '1'. The string needs at
+		/// least 40 characters, or Substring throws ArgumentOutOfRangeException. Boxes are only
+		/// ever ticked here, and a '0' leaves a box as it was.
+		/// </summary>
+		void Remplissage_Iac_Denial()
+		{
+            if (binaryIac_Denial.Substring(0, 1).Equals("1"))
+			{
+				IacDenial1.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(1, 1).Equals("1"))
+			{
+				IacDenial2.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(2, 1).Equals("1"))
+			{
+				IacDenial3.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(3, 1).Equals("1"))
+			{
+				IacDenial4.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(4, 1).Equals("1"))
+			{
+				IacDenial5.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(5, 1).Equals("1"))
+			{
+				IacDenial6.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(6, 1).Equals("1"))
+			{
+				IacDenial7.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(7, 1).Equals("1"))
+			{
+				IacDenial8.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(8, 1).Equals("1"))
+			{
+				IacDenial9.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(9, 1).Equals("1"))
+			{
+				IacDenial10.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(10, 1).Equals("1"))
+			{
+				IacDenial11.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(11, 1).Equals("1"))
+			{
+				IacDenial12.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(12, 1).Equals("1"))
+			{
+				IacDenial13.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(13, 1).Equals("1"))
+			{
+				IacDenial14.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(14, 1).Equals("1"))
+			{
+				IacDenial15.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(15, 1).Equals("1"))
+			{
+				IacDenial16.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(16, 1).Equals("1"))
+			{
+				IacDenial17.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(17, 1).Equals("1"))
+			{
+				IacDenial18.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(18, 1).Equals("1"))
+			{
+				IacDenial19.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(19, 1).Equals("1"))
+			{
+				IacDenial20.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(20, 1).Equals("1"))
+			{
+				IacDenial21.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(21, 1).Equals("1"))
+			{
+				IacDenial22.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(22, 1).Equals("1"))
+			{
+				IacDenial23.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(23, 1).Equals("1"))
+			{
+				IacDenial24.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(24, 1).Equals("1"))
+			{
+				IacDenial25.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(25, 1).Equals("1"))
+			{
+				IacDenial26.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(26, 1).Equals("1"))
+			{
+				IacDenial27.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(27, 1).Equals("1"))
+			{
+				IacDenial28.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(28, 1).Equals("1"))
+			{
+				IacDenial29.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(29, 1).Equals("1"))
+			{
+				IacDenial30.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(30, 1).Equals("1"))
+			{
+				IacDenial31.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(31, 1).Equals("1"))
+			{
+				IacDenial32.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(32, 1).Equals("1"))
+			{
+				IacDenial33.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(33, 1).Equals("1"))
+			{
+				IacDenial34.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(34, 1).Equals("1"))
+			{
+				IacDenial35.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(35, 1).Equals("1"))
+			{
+				IacDenial36.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(36, 1).Equals("1"))
+			{
+				IacDenial37.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(37, 1).Equals("1"))
+			{
+				IacDenial38.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(38, 1).Equals("1"))
+			{
+				IacDenial39.CheckState = CheckState.Checked;
+			}
+			
+			
+            if (binaryIac_Denial.Substring(39, 1).Equals("1"))
+			{
+				IacDenial40.CheckState = CheckState.Checked;
+			}
+		}
+        
+    }
+}

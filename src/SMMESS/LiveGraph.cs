@@ -1,0 +1,6 @@
+namespace SMMESS
+{
+    internal class LiveGraph
+    {
+    }
+}
