@@ -51,6 +51,16 @@ namespace SCardTK
             this.checkBoxAuto.Text = "default reader";
             this.checkBoxAuto.UseVisualStyleBackColor = true;
             // 
+            // buttonReload
+            // 
+            this.buttonReload.Location = new System.Drawing.Point(290, 55);
+            this.buttonReload.Name = "buttonReload";
+            this.buttonReload.Size = new System.Drawing.Size(75, 23);
+            this.buttonReload.TabIndex = 2;
+            this.buttonReload.Text = "Reload";
+            this.buttonReload.UseVisualStyleBackColor = true;
+            this.buttonReload.Click += new System.EventHandler(this.buttonReload_Click);
+            // 
             // ConfigReaderForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);

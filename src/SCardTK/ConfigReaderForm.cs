@@ -82,6 +82,17 @@ namespace SCardTK
 
         private void RegisterConfig()
         {
+            try
+            {
+                RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Pro-Active\\SCardTK");
+                key.SetValue("Reader", ReaderName);
+                if (checkBoxAuto.Checked)
+                    key.SetValue("AutoConnect", 1);
+                else
+                    key.DeleteValue("AutoConnect", false);
+                key.Close();
+            }
+            catch (Exception) { }
         }
 
         private void ReaderconfigForm_FormClosing(object sender, FormClosingEventArgs e)

@@ -172,7 +172,7 @@ public static class MyMessageBox
         link.LinkClicked += new LinkLabelLinkClickedEventHandler(link_LinkClicked);
         box.Size = new Size(100, 50);
         box.Location = new Point((f.Width - box.Width) / 20, 30);
-        Image img = Image.FromFile(".\\icons\\logo.jpg", true);
+        Image img = Image.FromFile("icons/logo.jpg", true);
         Bitmap bmp = new Bitmap(100, 50, PixelFormat.Format32bppArgb);
         Graphics g = Graphics.FromImage(bmp);
         g.DrawImage(img, 0, 0, 100, 50);

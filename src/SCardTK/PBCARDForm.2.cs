@@ -124,6 +124,37 @@ namespace SCardTK
             if (res == DialogResult.OK) {
           	MessageBox.Show("A venir");
             }
+        // RETRAIT mode: the keypad types the amount, and OK writes the withdrawal ticket.
+        Choix_transaction = "RETRAIT";
+        code = RandomNumber(0, 9);
+        ValueAsciitextBox.Clear();
+        active_bouton();
+	}
+
+    //####### DEPOT ################
+	void buttonDepot_Click(object sender, EventArgs e)
+	{
+        // The notes are counted with the Add_/Del_ buttons; OK writes the deposit ticket.
+        Choix_transaction = "DEPOT";
+        code = RandomNumber(0, 9);
+        Fonction_depot();
+        Total_billet.Visible = true;
+        labelTotal.Visible = true;
+        foreach (Button billet in new Button[] { Add_10000, Del_10000, Add_5000, Del_5000, Add_2500, Del_2500, Add_2000, Del_2000, Add_1000, Del_1000, Add_500, Del_500 })
+            billet.Enabled = true;
+        ToucheValid.Enabled = true;
+        ToucheValid.BackColor = Color.Green;
+	}
+
+    //####### VIREMENT ################
+	void buttonVirement_Click(object sender, EventArgs e)
+	{
+        // The digits now go to the account to credit; OK writes the transfer ticket.
+        Choix_transaction = "Virement";
+        code = RandomNumber(0, 9);
+        COmpte_Crediter.Visible = true;
+        COmpte_Crediter_label.Visible = true;
+        active_bouton();
 	}
 	
 

@@ -290,7 +290,7 @@ namespace SCardTK
             LOGO.BackColor = Color.Transparent;
             // The logo is loaded from a path relative to the working directory; a missing file
             // throws, and this method does not catch it.
-            Image img = Image.FromFile(".\\icons\\logo_MELNOVEL.png", true);
+            Image img = Image.FromFile("icons/logo_MELNOVEL.png", true);
             // The logo is redrawn into a fixed 120x120 ARGB bitmap so it fits the picture box
             // whatever the source size, and the transparency is kept.
             Bitmap bmp = new Bitmap(120, 120, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
@@ -346,7 +346,7 @@ namespace SCardTK
             LOGO.Location = new Point(180, 20);
             LOGO.Size = new Size(120, 120);
             LOGO.BackColor = Color.Transparent;
-            Image img = Image.FromFile(".\\icons\\logo_MELNOVEL.png", true);
+            Image img = Image.FromFile("icons/logo_MELNOVEL.png", true);
             Bitmap bmp = new Bitmap(120, 120, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics g = Graphics.FromImage(bmp);
             g.DrawImage(img, 0, 0, 120, 120);
@@ -478,6 +478,37 @@ namespace SCardTK
         {
             calcul_charges();
         }
+
+        /// <summary>
+        /// Puts the sum of this month's BUDGET rows in achat_mensuel; with no database or no
+        /// BUDGET table, achat_mensuel stays as it is.
+        /// </summary>
+        private void calcul_achat_du_mois()
+        {
+            if (File.Exists(@".\\Base_de_donnee\\Mybase.mdb"))
+            {
+                OleDbConnection MyConnection = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=.\\\\Base_de_donnee\\\\Mybase.mdb;Persist Security Info=False");
+                try
+                {
+                    MyConnection.Open();
+                    OleDbDataAdapter MyCommand = new OleDbDataAdapter("SELECT DATE_COURSE, SOMME_ESTIMEE FROM BUDGET", MyConnection);
+                    DataSet MyDataSet = new DataSet();
+                    MyCommand.Fill(MyDataSet, "BUDGET");
+                    decimal somme_du_mois = 0;
+                    foreach (DataRow ligne in MyDataSet.Tables["BUDGET"].Rows)
+                    {
+                        // DATE_COURSE holds DateTime.ToString() of the current culture.
+                        if (Convert.ToDateTime(ligne["DATE_COURSE"]).ToString("MM/yyyy") == DateTime.Now.ToString("MM/yyyy"))
+                            somme_du_mois += Convert.ToDecimal(ligne["SOMME_ESTIMEE"]);
+                    }
+                    achat_mensuel.Text = somme_du_mois.ToString();
+                }
+                catch (OleDbException)
+                {
+                }
+                MyConnection.Close();
+            }
+        }
         #endregion 
 
         #region insertion_nouveau_resident
@@ -504,6 +535,10 @@ namespace SCardTK
                     // throw, and the insert is done in that catch.
                     DBCommand.CommandText = "CREATE TABLE BUDGET (DATE_COURSE VARCHAR(100) NOT NULL, SOMME_ESTIMEE FLOAT NOT NULL)";
                     DBCommand.ExecuteNonQuery();
+                    // The table has just been created: a second call records the sum in it.
+                    MyConnection.Close();
+                    ajout_somme_course();
+                    return;
                 }
                 catch (OleDbException ex)
                 {
@@ -527,8 +562,7 @@ namespace SCardTK
                         {
                             MessageBox.Show(ex2.ToString());
                         }
-                        // The connection is closed only on this path; when the table is created,
-                        // the insert never runs and the connection stays open.
+                        // When the table is created, the try block closes the connection instead.
                         MyConnection.Close();
                     }
                 }
@@ -717,6 +751,55 @@ namespace SCardTK
             }
         }
         #endregion 
+
+        /// <summary>
+        /// Records the total of the current list (quantity times unit price of every article) in
+        /// BUDGET.
+        /// </summary>
+        private void buton_recette_Click(object sender, System.EventArgs e)
+        {
+            OleDbConnection MyConnection = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=.\\\\Base_de_donnee\\\\Mybase.mdb;Persist Security Info=False");
+            try
+            {
+                MyConnection.Open();
+                OleDbDataAdapter MyCommand = new OleDbDataAdapter("SELECT SUM(QUANTITE * PRIX_UNITAIRE) AS TOTAL FROM JALMERA7", MyConnection);
+                DataSet MyDataSet = new DataSet();
+                MyCommand.Fill(MyDataSet, "JALMERA7");
+                MyConnection.Close();
+                ajout_tempo_charge = MyDataSet.Tables["JALMERA7"].Rows[0]["TOTAL"].ToString();
+                ajout_somme_course();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Search state of the stock delete: shows the STOCK7 rows of the phone number, locks it
+        /// and shows the delete button again.
+        /// </summary>
+        private void Rech_Mod_Resident_Click(object sender, System.EventArgs e)
+        {
+            OleDbConnection MyConnection = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=.\\\\Base_de_donnee\\\\Mybase.mdb;Persist Security Info=False");
+            try
+            {
+                MyConnection.Open();
+                OleDbDataAdapter MyCommand = new OleDbDataAdapter("SELECT * FROM STOCK7 WHERE TELEPHONE = ?", MyConnection);
+                MyCommand.SelectCommand.Parameters.AddWithValue("@TELEPHONE", telephone_box_mod.Text);
+                DataSet MyDataSet = new DataSet();
+                MyCommand.Fill(MyDataSet, "STOCK7");
+                MyConnection.Close();
+                dataGrid_base.DataSource = MyDataSet;
+                dataGrid_base.DataMember = "STOCK7";
+                telephone_box_mod.ReadOnly = true;
+                Suppression_button.Visible = true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
 
         #region Visualisation 
         /// <summary>

@@ -488,7 +488,7 @@ namespace SCardTK
             int Increment_Ligne = 20;
 
             PictureToIcon(@".\icons\logo.png", @".\icons\logo.ico", 65);
-            using (Image img = Image.FromFile(@".\\icons\\logo.ico"))
+            using (Image img = Image.FromFile("icons/logo.ico"))
             {
                 e.Graphics.DrawImage(img, new Point(20, 20));
             }
@@ -496,6 +496,19 @@ namespace SCardTK
             g.DrawString(TicketTextBox.Text, new Font("Bodonit", 14), new SolidBrush(Color.Black), left, top + Increment_Ligne);
 
 
+        }
+
+        /// <summary>
+        /// Writes the PNG scaled to size x size as an icon file.
+        /// </summary>
+        private void PictureToIcon(string png, string ico, int size)
+        {
+            using (Bitmap source = new Bitmap(new MemoryStream(File.ReadAllBytes(png))))
+            using (Bitmap image = new Bitmap(source, size, size))
+            using (FileStream fichier = File.Create(ico))
+            {
+                Icon.FromHandle(image.GetHicon()).Save(fichier);
+            }
         }
 	
 		string RandomNumber(int min, int max)  

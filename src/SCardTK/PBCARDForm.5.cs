@@ -1,6 +1,7 @@
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using SCardTK.Properties;
+using SpringCardPCSC;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -871,6 +872,345 @@ namespace SCardTK
 				IacDenial40.CheckState = CheckState.Checked;
 			}
 		}
-        
+
+		/// <summary>
+		/// Keeps the reader chosen in ConfigReaderForm; buttonConnect connects to its card.
+		/// </summary>
+		public void SetReader(string ReaderName)
+		{
+			Lecteur = ReaderName;
+			StatusText.Text = "LECTEUR : " + ReaderName;
+		}
+
+		/// <summary>
+		/// Forces the CLA given as "0xNN" on every later APDU.
+		/// </summary>
+		public void changeCla(string Cla)
+		{
+			ClaValeur = Convert.ToByte(Cla.Substring(2), 16);
+			ClaForcee = true;
+		}
+
+		/// <summary>
+		/// Disconnects the card with the disposition named LEAVE, RESET, UNPOWER or EJECT and
+		/// blocks the reader again.
+		/// </summary>
+		public void SCardTkDisconnect(string Disposition)
+		{
+			uint disposition = SCARD.LEAVE;
+			if (Disposition == "RESET") disposition = SCARD.RESET;
+			if (Disposition == "UNPOWER") disposition = SCARD.UNPOWER;
+			if (Disposition == "EJECT") disposition = SCARD.EJECT;
+			if (Canal != null) Canal.Disconnect(disposition);
+			FlagBloqueAcceslecteur = LECTEUR_BLOQUE;
+			CardStatusLabel.Text = "CARTE DECONNECTEE (" + Disposition + ")";
+			Log_Action("DISCONNECT " + Disposition);
+		}
+
+		private void Log_Action(string Action)
+		{
+			ResultTextBox.SelectionColor = Color.Black;
+			ResultTextBox.AppendText("\n ACTION : ");
+			ResultTextBox.SelectionColor = Color.Green;
+			ResultTextBox.AppendText(Action);
+		}
+
+		/// <summary>
+		/// Sends an APDU written as hex bytes separated by spaces to the connected card and logs
+		/// the exchange; the answer is kept in ResponseAPDU and ResponseAPDUNoSpace.
+		/// </summary>
+		private void RunApdu(string apdu)
+		{
+			if (FlagBloqueAcceslecteur == LECTEUR_BLOQUE)
+			{
+				ResultTextBox.SelectionColor = Color.Red;
+				ResultTextBox.AppendText("\n AUCUNE CARTE CONNECTEE\r\n\r\n");
+				ResponseAPDU = "";
+				ResponseAPDUNoSpace = "";
+				return;
+			}
+			lastApdu = new CAPDU(apdu);
+			if (ClaForcee)
+				lastApdu.CLA = ClaValeur;
+			RAPDU reponse = Canal.Transmit(lastApdu);
+			ResponseAPDU = reponse.AsString(" ");
+			ResponseAPDUNoSpace = reponse.AsString("");
+
+			ResultTextBox.SelectionColor = Color.Black;
+			ResultTextBox.AppendText("\n SEND : ");
+			ResultTextBox.SelectionColor = Color.Blue;
+			ResultTextBox.AppendText(lastApdu.AsString(" "));
+			ResultTextBox.SelectionColor = Color.Black;
+			ResultTextBox.AppendText("\n RECEIVED : ");
+			ResultTextBox.SelectionColor = Color.Red;
+			ResultTextBox.AppendText(" " + ResponseAPDU);
+			ResultTextBox.SelectionColor = Color.Black;
+			ResultTextBox.AppendText("\n RETURN CODE: ");
+			ResultTextBox.SelectionColor = Color.Green;
+			ResultTextBox.AppendText(" " + reponse.SWString + (reponse.SW == 0x9000 ? " -Success" : " -Error") + "\r\n\r\n");
+		}
+
+		/// <summary>
+		/// The data of the last answer, without its status word, when the status word is 9000;
+		/// null otherwise.
+		/// </summary>
+		private string Donnees_Reponse()
+		{
+			if (!ResponseAPDUNoSpace.EndsWith("9000"))
+				return null;
+			return ResponseAPDUNoSpace.Substring(0, ResponseAPDUNoSpace.Length - 4);
+		}
+
+		/// <summary>
+		/// Index just after the tag that starts at index i of a hex string: a first byte whose
+		/// five low bits are all set is followed by bytes up to the first one with bit 8 clear.
+		/// </summary>
+		private int Fin_Tag(string hex, int i)
+		{
+			if ((Convert.ToInt32(hex.Substring(i, 2), 16) & 0x1F) == 0x1F)
+			{
+				do { i += 2; } while ((Convert.ToInt32(hex.Substring(i, 2), 16) & 0x80) != 0);
+			}
+			return i + 2;
+		}
+
+		/// <summary>
+		/// Splits a hex string without spaces into its TLV entries; the entries of a constructed
+		/// tag (bit 6 of its first byte) follow it in the list.
+		/// </summary>
+		private List<TLV> Decoupe_TLV(string hex)
+		{
+			List<TLV> liste = new List<TLV>();
+			int i = 0;
+			while (i + 4 <= hex.Length)
+			{
+				int premier = Convert.ToInt32(hex.Substring(i, 2), 16);
+				if (premier == 0x00 || premier == 0xFF)
+				{
+					i += 2;
+					continue;
+				}
+				int debut = i;
+				i = Fin_Tag(hex, i);
+				TLV tlv = new TLV();
+				tlv.sTAG = hex.Substring(debut, i - debut);
+				tlv.Longueur = Convert.ToInt32(hex.Substring(i, 2), 16);
+				i += 2;
+				if (tlv.Longueur > 0x80)
+				{
+					int octets = tlv.Longueur - 0x80;
+					tlv.Longueur = Convert.ToInt32(hex.Substring(i, 2 * octets), 16);
+					i += 2 * octets;
+				}
+				tlv.sValue = hex.Substring(i, 2 * tlv.Longueur);
+				i += 2 * tlv.Longueur;
+				tlv.sStringNonInterprete = hex.Substring(debut, i - debut);
+				liste.Add(tlv);
+				if ((premier & 0x20) != 0)
+					liste.AddRange(Decoupe_TLV(tlv.sValue));
+			}
+			return liste;
+		}
+
+		private string Valeur_Tag(List<TLV> liste, string tag)
+		{
+			foreach (TLV tlv in liste)
+				if (tlv.sTAG == tag)
+					return tlv.sValue;
+			return null;
+		}
+
+		private string Hexa_Binaire(string hex, int taille)
+		{
+			return Convert.ToString(Convert.ToInt64(hex, 16), 2).PadLeft(taille, '0');
+		}
+
+		/// <summary>
+		/// What Found_Cdol1/2 print after the CLA 80: INS AE, P1, P2 and Lc, the total of the
+		/// lengths that the DOL asks for.
+		/// </summary>
+		private string Entete_GenerateAC(string Dol, string P1)
+		{
+			int Lc = 0;
+			for (int i = 0; i < Dol.Length; i += 2)
+			{
+				i = Fin_Tag(Dol, i);
+				Lc += Convert.ToInt32(Dol.Substring(i, 2), 16);
+			}
+			return "AE " + P1 + " 00 " + Lc.ToString("X2") + " ";
+		}
+
+		private string Octets(string hex)
+		{
+			return new CardBuffer(hex).AsString(" ");
+		}
+
+		private void buttonConnect_Click(object sender, EventArgs e)
+		{
+			Canal = new SCardChannel(Lecteur);
+			if (!Canal.Connect())
+			{
+				FlagBloqueAcceslecteur = LECTEUR_BLOQUE;
+				CardStatusLabel.Text = "AUCUNE CARTE DANS LE LECTEUR";
+				ResultTextBox.SelectionColor = Color.Red;
+				ResultTextBox.AppendText("\n AUCUNE CARTE DANS LE LECTEUR " + Lecteur + "\r\n");
+				return;
+			}
+			FlagBloqueAcceslecteur = LECTEUR_NON_BLOQUE;
+			CardStatusLabel.Text = "ATR : " + Canal.CardAtr.AsString(" ");
+			Lecture_Carte();
+		}
+
+		/// <summary>
+		/// Reads the payment application: the PSE and its records for the AID, the application,
+		/// GET PROCESSING OPTIONS for the AIP and the AFL, then every record the AFL names.
+		/// </summary>
+		private void Lecture_Carte()
+		{
+			List<TLV> liste = new List<TLV>();
+			Log_Action("SELECT PSE");
+			RunApdu("00 A4 04 00 0E 31 50 41 59 2E 53 59 53 2E 44 44 46 30 31 00");
+			if (Donnees_Reponse() == null)
+				return;
+			P2readPSE = Convert.ToInt32(Valeur_Tag(Decoupe_TLV(Donnees_Reponse()), "88"), 16) * 8 + 4;
+			for (CptRecPSE = 0; ; CptRecPSE++)
+			{
+				Log_Action("READ RECORD PSE");
+				RunApdu("00 B2 " + (CptRecPSE + 1).ToString("X2") + " " + P2readPSE.ToString("X2") + " 00");
+				if (Donnees_Reponse() == null)
+					break;
+				liste.AddRange(Decoupe_TLV(Donnees_Reponse()));
+			}
+			tag_AID = Valeur_Tag(liste, "4F");
+			Log_Action("SELECT AID");
+			RunApdu("00 A4 04 00 " + (tag_AID.Length / 2).ToString("X2") + " " + Octets(tag_AID) + " 00");
+			Log_Action("GET PROCESSING OPTIONS");
+			RunApdu("80 A8 00 00 02 83 00 00");
+			if (Donnees_Reponse() == null)
+				return;
+			List<TLV> gpo = Decoupe_TLV(Donnees_Reponse());
+			AIP_HEX = Valeur_Tag(gpo, "82");
+			string afl = Valeur_Tag(gpo, "94");
+			for (int n = 0; n < afl.Length; n += 8)
+			{
+				ReadRecordInst lecture = new ReadRecordInst();
+				lecture.Pos1 = Convert.ToInt32(afl.Substring(n, 2), 16);
+				lecture.Pos2 = Convert.ToInt32(afl.Substring(n + 2, 2), 16);
+				lecture.Pos3 = Convert.ToInt32(afl.Substring(n + 4, 2), 16);
+				lecture.Pos4 = Convert.ToInt32(afl.Substring(n + 6, 2), 16);
+				lecture.Fichier = (lecture.Pos1 / 8).ToString("X2");
+				for (int rec = lecture.Pos2; rec <= lecture.Pos3; rec++)
+				{
+					lecture.Record = rec.ToString("X2");
+					lecture.APDU = "00 B2 " + lecture.Record + " " + (lecture.Pos1 + 4).ToString("X2") + " 00";
+					Log_Action("READ RECORD SFI " + lecture.Fichier + " RECORD " + lecture.Record);
+					RunApdu(lecture.APDU);
+					if (Donnees_Reponse() != null)
+						liste.AddRange(Decoupe_TLV(Donnees_Reponse()));
+				}
+			}
+
+			tag_label = System.Text.Encoding.ASCII.GetString(new CardBuffer(Valeur_Tag(liste, "50")).GetBytes());
+			tag_PAN = Valeur_Tag(liste, "5A").TrimEnd('F');
+			tag_expiration = Valeur_Tag(liste, "5F24");
+			AIP_Bin = Hexa_Binaire(AIP_HEX, 16);
+			AUC_HEX = Valeur_Tag(liste, "9F07");
+			AUC_Bin = Hexa_Binaire(AUC_HEX, 16);
+			Iac_Default = Valeur_Tag(liste, "9F0D");
+			Iac_Denial = Valeur_Tag(liste, "9F0E");
+			Iac_Online = Valeur_Tag(liste, "9F0F");
+			binaryIac_Default = Hexa_Binaire(Iac_Default, 40);
+			binaryIac_Denial = Hexa_Binaire(Iac_Denial, 40);
+			binaryIac_Online = Hexa_Binaire(Iac_Online, 40);
+			Cvm_list = Valeur_Tag(liste, "8E");
+			Cdol1 = Valeur_Tag(liste, "8C");
+			Cdol2 = Valeur_Tag(liste, "8D");
+			L_Cdol1 = Entete_GenerateAC(Cdol1, "80");
+			L_Cdol2 = Entete_GenerateAC(Cdol2, "40");
+
+			Remplissage_AIP();
+			Remplissage_AUC();
+			Remplissage_Iac_Default();
+			Remplissage_Iac_Denial();
+			Remplissage_Iac_Online();
+			Remplissage_CVM_list();
+			date1 = DateTime.Now;
+
+			// The keypad types the amount; the PIN comes from the keyboard (PBCARDForm_KeyPress).
+			Choix_transaction = "PAIEMENT";
+			Step = 0;
+			Code_Pin = "";
+			Pin_Counter = 0;
+			touche_act();
+			active_bouton();
+			ValueAsciitextBox.Clear();
+			TicketTextBox.Clear();
+			StatusText.Text = "ENTER AMOUNT, THEN PIN ...";
+		}
+
+		/// <summary>
+		/// Once the card is read, a digit typed on the keyboard is a PIN digit, typed into no
+		/// box; at four digits the amount in the display becomes tag_montant and Verify runs.
+		/// </summary>
+		private void PBCARDForm_KeyPress(object sender, KeyPressEventArgs e)
+		{
+			if (FlagBloqueAcceslecteur == LECTEUR_NON_BLOQUE && Step == 0 && Cdol1 != null && char.IsDigit(e.KeyChar))
+			{
+				e.Handled = true;
+				Enregistrer_Code_PIN(e.KeyChar);
+				if (Pin_Counter == 4)
+				{
+					Pin_Counter = 0;
+					tag_montant = ValueAsciitextBox.Text.Split('\r', '\n')[0];
+					Verify();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Carries out the step that the step boxes name: the first GENERATE AC with the
+		/// cryptogram chosen, then the second one and the receipt.
+		/// </summary>
+		private void buttonConvAscii_Click(object sender, EventArgs e)
+		{
+			if (Step == 1)
+			{
+				int type_crypto = ARQC_Crypto;
+				if (comboBox_firstGenerate.Text == "AAC") type_crypto = AAC_Crypto;
+				if (comboBox_firstGenerate.Text == "TC") type_crypto = TC_Crypto;
+				Found_Cdol1(type_crypto);
+				First_GenerateAC(type_crypto);
+				Step = 2;
+			}
+			else if (Step == 2)
+			{
+				Found_Cdol2();
+				Affiche_Ticket(comboBox_SecondGenerate.Text == "TC" ? TICKET_CHOICE_APPROUVED : 0);
+				buttonStepByStepNow.Text = "    2nd GENERATE AC  ";
+				buttonStepByStep.Text = "    TICKET  ";
+				Step = 3;
+				buttonConvAscii.Enabled = false;
+			}
+		}
+
+		private void buttonDisco_Click(object sender, EventArgs e)
+		{
+			new DiscoForm(this).ShowDialog();
+		}
+
+		private void readerToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			new ConfigReaderForm(this, false).ShowDialog();
+		}
+
+		private void forceClaToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			new ForceClaForm(this).ShowDialog();
+		}
+
+		private void PBCARDForm_Shown(object sender, EventArgs e)
+		{
+			new ConfigReaderForm(this, true).ShowDialog();
+		}
     }
 }

@@ -824,5 +824,43 @@ namespace SCardTK
         /// </summary>
         private int P2readPSE;
         private int CptRecPSE;
+
+        /// <summary>
+        /// Every keypad handler compares it: NEUTRE sends the digits to the account number,
+        /// Virement to the account to credit, any other value to the amount.
+        /// </summary>
+        public string Choix_transaction = "NEUTRE";
+        /// <summary>
+        /// The ticket number drawn by RandomNumber; the tickets print its first 10 characters.
+        /// </summary>
+        public string code;
+        public int choix_de_recherche;
+        public int select_matiere_qcm_combobox;
+        public int increment;
+        public int Step;
+        public int Pin_Counter;
+        public string ajout_tempo_charge;
+        public string AUC_Bin;
+        public string AIP_Bin;
+        public string binaryIac_Default;
+        public string binaryIac_Denial;
+        public string binaryIac_Online;
+        public string Cdol1_Temp;
+        public string Cdol2_Temp;
+        public string CVM_Descript;
+        public DateTime date1;
+        public const int ARQC_Crypto = 1;
+        public const int AAC_Crypto = 2;
+        public const int TC_Crypto = 3;
+        public const int TICKET_CHOICE_APPROUVED = 1;
+
+        /// <summary>
+        /// The reader chosen in ConfigReaderForm, the channel to its card, and the CLA that
+        /// changeCla forces on every later APDU (none while ClaForcee is false).
+        /// </summary>
+        private string Lecteur;
+        private SCardChannel Canal;
+        private bool ClaForcee;
+        private byte ClaValeur;
     }
 }
