@@ -44,6 +44,8 @@ namespace SCardTK
             {
                 if (creation.Substring(0, 2) != modification.ToString(CultureInfo.InvariantCulture).Substring(3, 2))
                 {
+                    // Only a change of month creates the folder; a day's file may come first.
+                    Directory.CreateDirectory("archive");
                     if (File.Exists(@".\\archive\\FICHIER-DU-" + day + "-" + month + "-" + year + ".txt"))
                     {
                         File.SetCreationTime("Fichier_Transactions.txt", modification);
@@ -467,14 +469,19 @@ namespace SCardTK
 
             if (result == DialogResult.OK)
             {
+                // Under Mono the preview keeps the printing controller that the print dialog set,
+                // prints at once and shows nothing: it gets a plain controller, and the dialog's
+                // comes back for the print.
+                PrintController imprimante = pd.PrintController;
+                pd.PrintController = new StandardPrintController();
                 PrintPreviewDialog preview = new PrintPreviewDialog();
                 preview.Document = pd;
                 result = preview.ShowDialog();
 
-                if (result == DialogResult.OK)
-                {
-                    pd.Print();
-                }
+                // The preview has no OK of its own (closing it answers Cancel), so the ticket is
+                // printed once it is closed.
+                pd.PrintController = imprimante;
+                pd.Print();
             }
 
         }
