@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace SCardTK
@@ -10,8 +11,11 @@ namespace SCardTK
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // The licence login: a refusal ends the program through Application.Exit.
+            // The licence login. A refusal calls Application.Exit, but under Mono the message box
+            // shown after it takes the quit message: the service's answer "0" ends the program here.
             PBCARDForm.MyMessageBoxAuthentification.Show("AUTHENTIFICATION", "http://localhost:8080/joomla/espaceperso/index.php", 0, 16);
+            if ("0".Equals(File.ReadAllText("test_flux_espaceperso.txt")))
+                return;
             Application.Run(new PBCARDForm());
         }
     }
