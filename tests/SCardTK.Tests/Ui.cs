@@ -75,6 +75,8 @@ namespace SCardTK.Tests
             Seen.Add(text != null ? (string)text.GetValue(dialog) : dialog.GetType().Name + ":" + dialog.Text);
             if (answers.Count > 0)
                 answers.Dequeue()(dialog);
+            else if (dialog is ConfigReaderForm)
+                Get<Button>(dialog, "buttonOK").PerformClick();
             else
                 dialog.DialogResult = DialogResult.OK;
         }
@@ -103,14 +105,12 @@ namespace SCardTK.Tests
         }
 
         /// <summary>
-        /// Opens the main window as the program does (behind the login), answering the reader
-        /// dialog with its first reader.
+        /// Opens the main window as the program does (behind the login); the reader dialog is
+        /// answered with its first reader.
         /// </summary>
-        public static PBCARDForm Open(params Action<Form>[] startDialogs)
+        public static PBCARDForm Open()
         {
             PBCARDForm window = null;
-            Answer(startDialogs);
-            Answer(dialog => Get<Button>(dialog, "buttonOK").PerformClick());
             Run(() =>
             {
                 window = new PBCARDForm();
