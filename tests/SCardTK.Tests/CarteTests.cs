@@ -15,18 +15,12 @@ namespace SCardTK.Tests
         static void Carte(Action<PBCARDForm> etapes, bool avecCarte = true)
         {
             Ui.NewFolder(avecCarte);
-            PBCARDForm w = Ui.Open();
             try
             {
-                Ui.Run(() =>
-                {
-                    Ui.Show(w, Ui.Get<Control>(w, "buttonConnect"));
-                    etapes(w);
-                });
+                Ui.Window("buttonConnect", etapes);
             }
             finally
             {
-                Ui.Close(w);
                 // The card goes out of the reader, so that the next test reads its card.txt anew.
                 SCardChannel canal = new SCardChannel(SCARD.Readers[0]);
                 if (canal.Connect())

@@ -41,19 +41,7 @@ namespace SCardTK.Tests
             Ui.NewFolder();
             if (avant != null)
                 avant();
-            PBCARDForm w = Ui.Open();
-            try
-            {
-                Ui.Run(() =>
-                {
-                    Ui.Show(w, Ui.Get<Control>(w, "Nom_box"));
-                    etapes(w);
-                });
-            }
-            finally
-            {
-                Ui.Close(w);
-            }
+            Ui.Window("Nom_box", etapes);
         }
 
         static void Ajouter(PBCARDForm w, string categorie, string produit, string prix)

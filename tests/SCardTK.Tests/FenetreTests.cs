@@ -64,8 +64,7 @@ namespace SCardTK.Tests
         public void La_fenetre_choisit_le_lecteur_et_le_menu_ouvre_la_boite_a_propos_avec_son_logo()
         {
             Ui.NewFolder();
-            PBCARDForm w = Ui.Open();
-            try
+            Ui.Window(null, w =>
             {
                 Assert.Contains("Stand-in Reader 0", Ui.Get<ToolStripStatusLabel>(w, "StatusText").Text);
                 Image logo = null;
@@ -74,13 +73,9 @@ namespace SCardTK.Tests
                     logo = f.Controls.OfType<PictureBox>().Single().Image;
                     f.DialogResult = DialogResult.OK;
                 });
-                Ui.Run(() => Ui.Get<ToolStripMenuItem>(w, "aboutSCardTKToolStripMenuItem").PerformClick());
+                Ui.Get<ToolStripMenuItem>(w, "aboutSCardTKToolStripMenuItem").PerformClick();
                 Assert.Equal(new Size(120, 120), logo.Size);
-            }
-            finally
-            {
-                Ui.Close(w);
-            }
+            });
         }
     }
 }

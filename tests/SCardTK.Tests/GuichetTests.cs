@@ -22,15 +22,7 @@ namespace SCardTK.Tests
         static void Guichet(params System.Action<PBCARDForm>[] etapes)
         {
             Ui.NewFolder();
-            PBCARDForm w = Ui.Open();
-            try
-            {
-                Ui.Run(() => { foreach (var etape in etapes) etape(w); });
-            }
-            finally
-            {
-                Ui.Close(w);
-            }
+            Ui.Window(null, w => { foreach (var etape in etapes) etape(w); });
         }
 
         [Fact]

@@ -105,25 +105,31 @@ namespace SCardTK.Tests
         }
 
         /// <summary>
-        /// Opens the main window as the program does (behind the login); the reader dialog is
-        /// answered with its first reader.
+        /// Opens the main window as the program does (behind the login; the reader dialog is
+        /// answered with its first reader), shows the tab holding the control named, if any, runs
+        /// the steps on the UI thread and closes the window.
         /// </summary>
-        public static PBCARDForm Open()
+        public static void Window(string control, Action<PBCARDForm> steps)
         {
             PBCARDForm window = null;
-            Run(() =>
+            try
             {
-                window = new PBCARDForm();
-                window.Show();
-                Application.DoEvents();
-            });
-            return window;
-        }
-
-        public static void Close(PBCARDForm window)
-        {
-            Run(() => window.Dispose());
-            answers.Clear();
+                Run(() =>
+                {
+                    window = new PBCARDForm();
+                    window.Show();
+                    Application.DoEvents();
+                    if (control != null)
+                        Show(window, Get<Control>(window, control));
+                    steps(window);
+                });
+            }
+            finally
+            {
+                if (window != null)
+                    Run(() => window.Dispose());
+                answers.Clear();
+            }
         }
 
         public static T Get<T>(object owner, string field)
