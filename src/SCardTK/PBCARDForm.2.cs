@@ -152,6 +152,7 @@ namespace SCardTK
         // The digits now go to the account to credit; OK writes the transfer ticket.
         Choix_transaction = "Virement";
         code = RandomNumber(0, 9);
+        COmpte_Crediter_label.Clear();
         COmpte_Crediter.Visible = true;
         COmpte_Crediter_label.Visible = true;
         active_bouton();

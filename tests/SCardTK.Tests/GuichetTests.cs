@@ -64,13 +64,17 @@ namespace SCardTK.Tests
         {
             Guichet(w =>
             {
-                Compte(w);
-                Ui.Click(w, "buttonVirement");
-                Taper(w, "5678");
-                Assert.Equal("5678", Ui.Text(w, "COmpte_Crediter_label"));
-                Ui.Click(w, "ToucheValid");
-                Assert.Contains("OPERATION DE VIREMENT", Ui.Text(w, "TicketTextBox"));
-                Assert.Contains("COMPTE A CREDITER : 5678", Ui.Text(w, "TicketTextBox"));
+                for (int fois = 0; fois < 2; fois++)
+                {
+                    Compte(w);
+                    Ui.Click(w, "buttonVirement");
+                    Taper(w, "5678");
+                    Assert.Equal("5678", Ui.Text(w, "COmpte_Crediter_label"));
+                    Ui.Click(w, "ToucheValid");
+                    Assert.Contains("OPERATION DE VIREMENT", Ui.Text(w, "TicketTextBox"));
+                    Assert.Contains("COMPTE A CREDITER : 5678\r", Ui.Text(w, "TicketTextBox"));
+                    Ui.Click(w, "ToucheStop");
+                }
             });
         }
 
