@@ -45,11 +45,6 @@ namespace SpringCardPCSC
             return (byte[])bytes.Clone();
         }
 
-        public int Length
-        {
-            get { return bytes.Length; }
-        }
-
         public string AsString(string separator)
         {
             StringBuilder sb = new StringBuilder();
@@ -74,21 +69,6 @@ namespace SpringCardPCSC
             get { return bytes.Length > 0 ? bytes[0] : (byte)0; }
             set { if (bytes.Length > 0) bytes[0] = value; }
         }
-
-        public byte INS
-        {
-            get { return bytes.Length > 1 ? bytes[1] : (byte)0; }
-        }
-
-        public byte P1
-        {
-            get { return bytes.Length > 2 ? bytes[2] : (byte)0; }
-        }
-
-        public byte P2
-        {
-            get { return bytes.Length > 3 ? bytes[3] : (byte)0; }
-        }
     }
 
     public class RAPDU : CardBuffer
@@ -104,17 +84,6 @@ namespace SpringCardPCSC
                 if (bytes.Length < 2)
                     return 0;
                 return (ushort)(bytes[bytes.Length - 2] * 256 + bytes[bytes.Length - 1]);
-            }
-        }
-
-        public byte[] DataOut
-        {
-            get
-            {
-                int n = bytes.Length < 2 ? 0 : bytes.Length - 2;
-                byte[] data = new byte[n];
-                Array.Copy(bytes, data, n);
-                return data;
             }
         }
 

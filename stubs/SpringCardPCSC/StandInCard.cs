@@ -1,6 +1,6 @@
 // Stand-in for the PC/SC reader library: one simulated reader holding one simulated card read from card.txt
 // The simulated card: its data comes from card.txt in the current directory (no file = no card).
-// The PIN try counter lives on the card; the selected application and the PIN-verified flag are session state.
+// The PIN try counter lives on the card; the selected application is session state.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,12 +26,6 @@ namespace SpringCardPCSC
 
         // session state
         private string selected;
-        private bool verified;
-
-        internal bool PinVerified
-        {
-            get { return verified; }
-        }
 
         internal static StandInCard Held
         {
@@ -54,7 +48,6 @@ namespace SpringCardPCSC
         internal void ResetSession()
         {
             selected = null;
-            verified = false;
         }
 
         private static StandInCard Load(string path)
@@ -235,11 +228,9 @@ namespace SpringCardPCSC
             if (digits == pin)
             {
                 tries = triesMax;
-                verified = true;
                 return Answer(null, 0x9000);
             }
             tries--;
-            verified = false;
             return Answer(null, 0x63C0 | Math.Min(tries, 15));
         }
     }
