@@ -59,7 +59,7 @@ namespace SCardTK
                     }
 
                 }
-
+                key.Close();
             }
             catch (Exception) { }
         }

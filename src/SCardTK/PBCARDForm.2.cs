@@ -124,6 +124,7 @@ namespace SCardTK
             if (res == DialogResult.OK) {
           	MessageBox.Show("A venir");
             }
+        f2.Dispose();
         // RETRAIT mode: the keypad types the amount, and OK writes the withdrawal ticket.
         Choix_transaction = "RETRAIT";
         code = RandomNumber(0, 9);

@@ -34,7 +34,7 @@ namespace SCardTK
             File.AppendAllText("Fichier_Transactions.txt", (""));
             FileInfo fi = new FileInfo("Fichier_Transactions.txt");
 
-            string creation = fi.CreationTime.ToString();
+            string creation = fi.CreationTime.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
             day = creation.Substring(0, 2);
             month = creation.Substring(3, 2);
@@ -482,7 +482,10 @@ namespace SCardTK
                 // printed once it is closed.
                 pd.PrintController = imprimante;
                 pd.Print();
+                preview.Dispose();
             }
+            printDlg.Dispose();
+            pd.Dispose();
 
         }
 
@@ -500,7 +503,9 @@ namespace SCardTK
                 e.Graphics.DrawImage(img, new Point(20, 20));
             }
 
-            g.DrawString(TicketTextBox.Text, new Font("Bodonit", 14), new SolidBrush(Color.Black), left, top + Increment_Ligne);
+            using (Font police = new Font("Bodonit", 14))
+                g.DrawString(TicketTextBox.Text, police, Brushes.Black, left, top + Increment_Ligne);
+            font.Dispose();
 
 
         }
@@ -950,7 +955,7 @@ namespace SCardTK
 			Value2_Generate.Clear();
 			ValueFirst_Generate.Clear();
 			
-			if(Code_Pin.Equals("9232"))
+			if(ResponseAPDUNoSpace.EndsWith("9000"))
 			{
 				ValueAsciitextBox.Text=ValueAsciitextBox.Text+"\r\nPIN OK ...\r\n";
 			

@@ -84,16 +84,14 @@ namespace SCardTK
 		
             if (Cdol1.Contains("95"))
 			{
-				// The TabIndex of each of the 40 TVRterminal controls is read as one binary digit,
-				// so each must be 0 or 1. The digits 2 to 9 make the parse throw FormatException,
-				// and 10 or 11 make the bit string longer. The leading "1111" puts an F hex digit
-				// in front.
-				TVR_Temp = Convert.ToString(Convert.ToInt64("1111" + TVRterminal1.TabIndex + TVRterminal2.TabIndex + TVRterminal3.TabIndex + TVRterminal4.TabIndex + TVRterminal5.TabIndex + TVRterminal6.TabIndex + TVRterminal7.TabIndex + TVRterminal8.TabIndex + TVRterminal9.TabIndex + TVRterminal10.TabIndex + TVRterminal11.TabIndex + TVRterminal12.TabIndex + TVRterminal13.TabIndex + TVRterminal14.TabIndex + TVRterminal15.TabIndex + TVRterminal16.TabIndex + TVRterminal17.TabIndex + TVRterminal18.TabIndex + TVRterminal19.TabIndex + TVRterminal20.TabIndex + TVRterminal21.TabIndex + TVRterminal22.TabIndex + TVRterminal23.TabIndex + TVRterminal24.TabIndex + TVRterminal25.TabIndex + TVRterminal26.TabIndex + TVRterminal27.TabIndex + TVRterminal28.TabIndex + TVRterminal29.TabIndex + TVRterminal30.TabIndex + TVRterminal31.TabIndex + TVRterminal32.TabIndex + TVRterminal33.TabIndex + TVRterminal34.TabIndex + TVRterminal35.TabIndex + TVRterminal36.TabIndex + TVRterminal37.TabIndex + TVRterminal38.TabIndex + TVRterminal39.TabIndex + TVRterminal40.TabIndex , 2), 16);
+				// Each of the 40 TVRterminal boxes gives one bit. The leading "1111" puts an F hex
+				// digit in front, which keeps the leading zeros and is removed below.
+				TVR_Temp = Convert.ToString(Convert.ToInt64("1111" + (int)TVRterminal1.CheckState + (int)TVRterminal2.CheckState + (int)TVRterminal3.CheckState + (int)TVRterminal4.CheckState + (int)TVRterminal5.CheckState + (int)TVRterminal6.CheckState + (int)TVRterminal7.CheckState + (int)TVRterminal8.CheckState + (int)TVRterminal9.CheckState + (int)TVRterminal10.CheckState + (int)TVRterminal11.CheckState + (int)TVRterminal12.CheckState + (int)TVRterminal13.CheckState + (int)TVRterminal14.CheckState + (int)TVRterminal15.CheckState + (int)TVRterminal16.CheckState + (int)TVRterminal17.CheckState + (int)TVRterminal18.CheckState + (int)TVRterminal19.CheckState + (int)TVRterminal20.CheckState + (int)TVRterminal21.CheckState + (int)TVRterminal22.CheckState + (int)TVRterminal23.CheckState + (int)TVRterminal24.CheckState + (int)TVRterminal25.CheckState + (int)TVRterminal26.CheckState + (int)TVRterminal27.CheckState + (int)TVRterminal28.CheckState + (int)TVRterminal29.CheckState + (int)TVRterminal30.CheckState + (int)TVRterminal31.CheckState + (int)TVRterminal32.CheckState + (int)TVRterminal33.CheckState + (int)TVRterminal34.CheckState + (int)TVRterminal35.CheckState + (int)TVRterminal36.CheckState + (int)TVRterminal37.CheckState + (int)TVRterminal38.CheckState + (int)TVRterminal39.CheckState + (int)TVRterminal40.CheckState , 2), 16);
 				TVR_Temp = TVR_Temp.ToUpper();
-				TVR_Temp = TVR_Temp.Remove(0,4);
-				// A result of ten or fewer hex digits is replaced by ten zeros, which keeps the
+				TVR_Temp = TVR_Temp.Remove(0,1);
+				// A result of fewer than ten hex digits is replaced by ten zeros, which keeps the
 				// five-byte split below in range.
-				if (TVR_Temp.Length <= 10)
+				if (TVR_Temp.Length < 10)
 				{
 					TVR_Temp = "0000000000";
 				}
@@ -116,18 +114,10 @@ namespace SCardTK
 			
 			
 			
-			if (Cdol1.Contains("9F1A"))
-			{
-				Cdol1_Temp += "02 50 ";
-			}
-			
-			
-			
 			if (Cdol1.Contains("9A"))
 			{
-				// The date text is appended as ToString gives it. The replacements at the end turn
-				// its ':' and '/' separators into byte spacing.
-				Cdol1_Temp += date1.ToString(CultureInfo.InvariantCulture);
+				// The transaction date as three bytes, YY MM DD.
+				Cdol1_Temp += date1.ToString("yy MM dd ", CultureInfo.InvariantCulture);
 			}
 			
 			if (Cdol1.Contains("9C"))
@@ -268,10 +258,10 @@ namespace SCardTK
 			
             if (Cdol2.Contains("95"))
 			{
-				TVR_Temp = Convert.ToString(Convert.ToInt64("1111" + TVRterminal1.TabIndex + TVRterminal2.TabIndex + TVRterminal3.TabIndex + TVRterminal4.TabIndex + TVRterminal5.TabIndex + TVRterminal6.TabIndex + TVRterminal7.TabIndex + TVRterminal8.TabIndex + TVRterminal9.TabIndex + TVRterminal10.TabIndex + TVRterminal11.TabIndex + TVRterminal12.TabIndex + TVRterminal13.TabIndex + TVRterminal14.TabIndex + TVRterminal15.TabIndex + TVRterminal16.TabIndex + TVRterminal17.TabIndex + TVRterminal18.TabIndex + TVRterminal19.TabIndex + TVRterminal20.TabIndex + TVRterminal21.TabIndex + TVRterminal22.TabIndex + TVRterminal23.TabIndex + TVRterminal24.TabIndex + TVRterminal25.TabIndex + TVRterminal26.TabIndex + TVRterminal27.TabIndex + TVRterminal28.TabIndex + TVRterminal29.TabIndex + TVRterminal30.TabIndex + TVRterminal31.TabIndex + TVRterminal32.TabIndex + TVRterminal33.TabIndex + TVRterminal34.TabIndex + TVRterminal35.TabIndex + TVRterminal36.TabIndex + TVRterminal37.TabIndex + TVRterminal38.TabIndex + TVRterminal39.TabIndex + TVRterminal40.TabIndex, 2), 16) ;
+				TVR_Temp = Convert.ToString(Convert.ToInt64("1111" + (int)TVRterminal1.CheckState + (int)TVRterminal2.CheckState + (int)TVRterminal3.CheckState + (int)TVRterminal4.CheckState + (int)TVRterminal5.CheckState + (int)TVRterminal6.CheckState + (int)TVRterminal7.CheckState + (int)TVRterminal8.CheckState + (int)TVRterminal9.CheckState + (int)TVRterminal10.CheckState + (int)TVRterminal11.CheckState + (int)TVRterminal12.CheckState + (int)TVRterminal13.CheckState + (int)TVRterminal14.CheckState + (int)TVRterminal15.CheckState + (int)TVRterminal16.CheckState + (int)TVRterminal17.CheckState + (int)TVRterminal18.CheckState + (int)TVRterminal19.CheckState + (int)TVRterminal20.CheckState + (int)TVRterminal21.CheckState + (int)TVRterminal22.CheckState + (int)TVRterminal23.CheckState + (int)TVRterminal24.CheckState + (int)TVRterminal25.CheckState + (int)TVRterminal26.CheckState + (int)TVRterminal27.CheckState + (int)TVRterminal28.CheckState + (int)TVRterminal29.CheckState + (int)TVRterminal30.CheckState + (int)TVRterminal31.CheckState + (int)TVRterminal32.CheckState + (int)TVRterminal33.CheckState + (int)TVRterminal34.CheckState + (int)TVRterminal35.CheckState + (int)TVRterminal36.CheckState + (int)TVRterminal37.CheckState + (int)TVRterminal38.CheckState + (int)TVRterminal39.CheckState + (int)TVRterminal40.CheckState, 2), 16) ;
 				TVR_Temp = TVR_Temp.ToUpper();
-				TVR_Temp = TVR_Temp.Remove(0,4);
-				if (TVR_Temp.Length <= 10)
+				TVR_Temp = TVR_Temp.Remove(0,1);
+				if (TVR_Temp.Length < 10)
 				{
 					TVR_Temp = "0000000000";
 				}
@@ -292,16 +282,9 @@ namespace SCardTK
 			
 			
 			
-			if (Cdol2.Contains("9F1A"))
-			{
-				Cdol2_Temp +=  "02 50 ";
-			}
-			
-			
-			
 			if (Cdol2.Contains("9A"))
 			{
-				Cdol2_Temp += date1.ToString(CultureInfo.InvariantCulture) ;
+				Cdol2_Temp += date1.ToString("yy MM dd ", CultureInfo.InvariantCulture) ;
 			}
 			
 			if (Cdol2.Contains("9C"))

@@ -458,11 +458,6 @@ namespace SCardTK
             }
             this.tabPage2.Controls.AddRange(tvrBytes);
             PlaceBitGrid(this.tabPage2, tvr, "TVRterminal", 15, 32, 75);
-            // The code reads the TabIndex of each box as one binary digit: it must be 0 for all 40.
-            foreach (CheckBox box in tvr)
-            {
-                box.TabIndex = 0;
-            }
             this.Description17.Location = new Point(400, 32);
             this.Description17.Name = "Description17";
             this.Description17.ReadOnly = true;

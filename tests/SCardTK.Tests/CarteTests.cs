@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using SpringCardPCSC;
@@ -119,8 +121,14 @@ namespace SCardTK.Tests
                 Montant_et_pin(w);
                 Ui.Click(w, "buttonConvAscii");
                 Assert.Equal(4, Ui.Get<TabControl>(w, "tabControlApdu").SelectedIndex);
-                Assert.Contains("ARQC\r\n80 AE 80 00 1D 00 00 00 00 12 50", Ui.Text(w, "ValueFirst_Generate"));
+                // CDOL1: amount, other amount, country, TVR (CVM bit set by the read), currency,
+                // date YY MM DD, type, unpredictable number: 29 bytes.
+                string date = DateTime.Now.ToString("yy MM dd");
+                Assert.EndsWith("ARQC\r\n80 AE 80 00 1D 00 00 00 00 12 50 00 00 00 00 12 50 02 50 00 00 80 00 00 09 78 " + date + " 00 00 00 00 00 ",
+                    Regex.Replace(Ui.Text(w, "ValueFirst_Generate"), " +", " "));
                 Ui.Click(w, "buttonConvAscii");
+                Assert.Contains("SEND : 80 AE 40 00 1F 00 00 00 00 00 12 50 00 00 00 00 12 50 02 50 00 00 80 00 00 09 78 " + date + " 00 00 00 00 00\n",
+                    Regex.Replace(Log(w), " +", " "));
                 string ticket = Ui.Text(w, "TicketTextBox");
                 Assert.Contains("TRANSACTION ACCEPTEE", ticket);
                 Assert.Contains("Carte : xxxxx012345xxxxx", ticket);
@@ -161,6 +169,21 @@ namespace SCardTK.Tests
                 Pin(w, "1111");
                 Assert.Contains("RECEIVED :  63 C1", Log(w));
                 Pin(w, "9232");
+                Assert.Contains("PIN OK", Ui.Text(w, "ValueAsciitextBox"));
+            });
+        }
+
+        [Fact]
+        public void Le_pin_est_celui_que_la_carte_accepte()
+        {
+            Carte(w =>
+            {
+                File.WriteAllText("card.txt", File.ReadAllText("card.txt").Replace("PIN 9232", "PIN 4321"));
+                Ui.Click(w, "buttonConnect");
+                Pin(w, "9232");
+                Assert.Contains("RECEIVED :  63 C2", Log(w));
+                Assert.Contains("INCORRECT PIN", Ui.Text(w, "ValueAsciitextBox"));
+                Pin(w, "4321");
                 Assert.Contains("PIN OK", Ui.Text(w, "ValueAsciitextBox"));
             });
         }

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -106,7 +108,12 @@ namespace SCardTK.Tests
                 Ui.Click(w, "ToucheValid");
                 string ticket = Ui.Text(w, "TicketTextBox");
                 int vus = Ui.Seen.Count;
-                Ui.Click(w, "ToucheStop");
+                // A month-first culture: the file of the day is still today's, nothing is archived.
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                try { Ui.Click(w, "ToucheStop"); }
+                finally { Thread.CurrentThread.CurrentCulture = culture; }
+                Assert.False(Directory.Exists("archive"));
                 Assert.Contains("DialogForm", Ui.Seen[vus]);
                 Assert.Contains("PrintPreviewDialog", Ui.Seen[vus + 1]);
                 Assert.Contains(ticket, File.ReadAllText("Fichier_Transactions.txt"));
