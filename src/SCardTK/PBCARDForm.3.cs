@@ -657,6 +657,10 @@ namespace SCardTK
                         // table sends control to the insert in the catch.
                         DBCommand.CommandText = ("CREATE TABLE JALMERA7 (CATEGORIE VARCHAR(100) NOT NULL, QUANTITE INT NOT NULL, PRODUIT VARCHAR(100) NOT NULL, PRIX_UNITAIRE FLOAT NOT NULL)");
                         DBCommand.ExecuteNonQuery();
+                        // The table has just been created: a second call records the product in it.
+                        MyConnection.Close();
+                        sauvegarder_nouveau_resident(sender, e);
+                        return;
                     }
                     catch (OleDbException ex)
                     {

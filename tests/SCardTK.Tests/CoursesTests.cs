@@ -78,6 +78,17 @@ namespace SCardTK.Tests
         }
 
         [Fact]
+        public void Le_premier_article_cree_la_liste_dans_une_base_existante()
+        {
+            Courses(() => Sql("CREATE TABLE BUDGET (DATE_COURSE VARCHAR(100) NOT NULL, SOMME_ESTIMEE FLOAT NOT NULL)"), w =>
+            {
+                Ajouter(w, "viande", "STEAK", "2,5");
+                Assert.Equal("SUCCES!! PRODUIT ENREGISTRE...", Dernier());
+                Assert.Equal(1, Grille(w).Rows.Count);
+            });
+        }
+
+        [Fact]
         public void Sans_categorie_ou_sans_nom_rien_n_est_ajoute()
         {
             Courses(null, w =>
