@@ -131,8 +131,8 @@ namespace SCardTK
             MyDatetime1.Format = DateTimePickerFormat.Custom;
             MyDatetime1.CustomFormat = "d MMMM yyyy";
             form1.Controls.Add(MyDatetime1);
-            // The picked date is not read back after the dialog closes.
             form1.ShowDialog();
+            Date_sortie_box.Text = MyDatetime1.Value.ToString();
         }
         #endregion
 
@@ -152,11 +152,10 @@ namespace SCardTK
             form1.MaximizeBox = false;
             DateTimePicker MyDatetime1 = new DateTimePicker();
             MyDatetime1.Format = DateTimePickerFormat.Custom;
-            // The text box receives the picker's initial value, the current date and time, before
-            // the dialog is shown; changes made in the dialog are not copied back.
-            Emplacement_parking_box.Text = MyDatetime1.Value.ToString();
             form1.Controls.Add(MyDatetime1);
             form1.ShowDialog();
+            // The text box receives the date picked in the dialog, once it is closed.
+            Emplacement_parking_box.Text = MyDatetime1.Value.ToString();
         }
         #endregion 
 

@@ -218,6 +218,20 @@ namespace SCardTK.Tests
         }
 
         [Fact]
+        public void La_date_choisie_au_calendrier_remplit_le_champ()
+        {
+            Courses(null, w =>
+            {
+                System.Action<Form> choix = d => { ((DateTimePicker)d.Controls[0]).Value = new System.DateTime(2026, 1, 15); d.DialogResult = DialogResult.OK; };
+                Ui.Answer(choix, choix);
+                Ui.Raise(Ui.Get<TextBox>(w, "Emplacement_parking_box"), "OnClick", System.EventArgs.Empty);
+                Ui.Raise(Ui.Get<TextBox>(w, "Date_sortie_box"), "OnClick", System.EventArgs.Empty);
+                Assert.Contains("15/01/2026", Ui.Text(w, "Emplacement_parking_box"));
+                Assert.Contains("15/01/2026", Ui.Text(w, "Date_sortie_box"));
+            });
+        }
+
+        [Fact]
         public void Le_stock_se_cherche_par_produit_ou_en_entier()
         {
             Courses(Stock, w =>
