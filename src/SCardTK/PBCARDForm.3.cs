@@ -101,13 +101,12 @@ namespace SCardTK
         #region Calcul QTTE * Prix
         public void Mail_box_Click_choix(object sender, System.EventArgs e)
         {
-            // Runs only when both boxes hold text; text that is not a number still makes
-            // Convert.ToDecimal throw.
-            if ((Profession_box.Text != "") && (PreNom_box.Text != ""))
+            // Runs only when both boxes hold numbers; other text leaves the total as it is.
+            if ((Profession_box.Text != "") && (PreNom_box.Text != "") && decimal.TryParse(Profession_box.Text, out decimal quantite) && decimal.TryParse(PreNom_box.Text, out decimal prix))
             {
                 // Quantity times unit price, for example 3 * 2.50 = 7.50; decimal keeps the cents
                 // exact.
-                decimal my_somme = ((Convert.ToDecimal(Profession_box.Text) * Convert.ToDecimal(PreNom_box.Text)));
+                decimal my_somme = quantite * prix;
                 Mail_box.Text = my_somme.ToString();
             }
         }
