@@ -35,8 +35,8 @@ namespace SCardTK
             OleDbCommand DBCommand = new OleDbCommand();
             try
             {
-                // The connection is opened before the confirmation prompt, so answering No leaves
-                // it open because the Close call sits inside the Yes branch.
+                // The connection is opened before the confirmation prompt, and closed whatever the
+                // answer.
                 MyConnection.Open();
                 DBCommand.Connection = MyConnection;
                 MessageBoxButtons buttons = MessageBoxButtons.YesNo;
@@ -86,9 +86,11 @@ namespace SCardTK
 
                     MyConnection.Close();
                 }
+                else { MyConnection.Close(); }
             }
             catch (Exception ex)
             {
+                MyConnection.Close();
                 // Every exception, including a failed open or a null PRODUIT cell, is reported
                 // with the same "product does not exist" message.
                 DialogResult Type_SMS = MessageBox.Show("CE PRODUIT N'EXISTE PAS !!!", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
