@@ -53,18 +53,21 @@ namespace SCardTK
                         if (Convert.ToBoolean(dataGrid_base.Rows[k].Cells["checkBoxColumn"].Value))
                         {
                             res_total++;
-                            // The product name is the only key used for the delete, so every row
-                            // in the table with the same PRODUIT is removed, including rows in
-                            // other categories.
+                            // The table has no key: the delete matches every column of the checked
+                            // row, so rows of the same PRODUIT in other categories or at another
+                            // price stay.
                             data = dataGrid_base.Rows[k].Cells["PRODUIT"].Value.ToString();
                             // The DELETE is run through a data adapter's SelectCommand and Fill;
                             // Fill still executes the statement, and the DataSet it fills is never
                             // used.
-                            string SQL = "DELETE * FROM JALMERA7 WHERE PRODUIT = ?";
+                            string SQL = "DELETE * FROM JALMERA7 WHERE PRODUIT = ? AND CATEGORIE = ? AND QUANTITE = ? AND PRIX_UNITAIRE = ?";
                             OleDbDataAdapter MyCommand = new OleDbDataAdapter(SQL, MyConnection);
-                            // OleDb binds parameters by position, not by name, so the name given
-                            // here only labels the single ? placeholder.
+                            // OleDb binds parameters by position, not by name, so the names given
+                            // here only label the ? placeholders, in order.
                             MyCommand.SelectCommand.Parameters.AddWithValue("@PRODUIT", data);
+                            MyCommand.SelectCommand.Parameters.AddWithValue("@CATEGORIE", dataGrid_base.Rows[k].Cells["CATEGORIE"].Value);
+                            MyCommand.SelectCommand.Parameters.AddWithValue("@QUANTITE", dataGrid_base.Rows[k].Cells["QUANTITE"].Value);
+                            MyCommand.SelectCommand.Parameters.AddWithValue("@PRIX_UNITAIRE", dataGrid_base.Rows[k].Cells["PRIX_UNITAIRE"].Value);
                             DataSet MyDataSet = new DataSet();
                             MyCommand.Fill(MyDataSet, "JALMERA7");
                         }
