@@ -237,6 +237,7 @@ namespace SCardTK
                 if (affiche_cat.SelectedItem.ToString() == "TOUS LES ARTICLES")
                 {
                     Visualisation_liste();
+                    MyConnection.Close();
                 }
                 else
                 {
@@ -251,8 +252,6 @@ namespace SCardTK
                     this.dataGrid_base.DataSource = MyDataSet;
                     this.dataGrid_base.DataMember = "JALMERA7";
 
-                    // On the "TOUS LES ARTICLES" branch this Close is skipped and the connection
-                    // opened here stays open.
                     MyConnection.Close();
                 }
             }
