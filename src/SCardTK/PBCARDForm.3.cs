@@ -298,6 +298,8 @@ namespace SCardTK
             Bitmap bmp = new Bitmap(120, 120, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics g = Graphics.FromImage(bmp);
             g.DrawImage(img, 0, 0, 120, 120);
+            g.Dispose();
+            img.Dispose();
             LOGO.Image = bmp;
 
             TextBox MyTextbox3 = new TextBox();
@@ -315,6 +317,7 @@ namespace SCardTK
             my_infos.Controls.Add(LOGO);
             my_infos.Controls.Add(MyTextbox3);
             DialogResult MyDialogResul = my_infos.ShowDialog();
+            my_infos.Dispose();
         }
         #endregion
 
@@ -352,6 +355,8 @@ namespace SCardTK
             Bitmap bmp = new Bitmap(120, 120, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics g = Graphics.FromImage(bmp);
             g.DrawImage(img, 0, 0, 120, 120);
+            g.Dispose();
+            img.Dispose();
             LOGO.Image = bmp;
 
             TextBox MyTextbox3 = new TextBox();
@@ -370,6 +375,7 @@ namespace SCardTK
             my_infos.Controls.Add(LOGO);
             my_infos.Controls.Add(MyTextbox3);
             DialogResult MyDialogResul = my_infos.ShowDialog();
+            my_infos.Dispose();
         }
         #endregion
 
