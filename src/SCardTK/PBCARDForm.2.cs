@@ -798,6 +798,9 @@ void recherche_personne_click(object sender, EventArgs e)
 	}catch(Exception E)
 	{
 		MessageBox.Show(E.Message);
+	}finally
+	{
+		cnn.Close();
 	}
 }
 }
