@@ -176,6 +176,8 @@ public static class MyMessageBox
         Bitmap bmp = new Bitmap(100, 50, PixelFormat.Format32bppArgb);
         Graphics g = Graphics.FromImage(bmp);
         g.DrawImage(img, 0, 0, 100, 50);
+        g.Dispose();
+        img.Dispose();
         box.Image = bmp;
 
         RichTextBox texte = new RichTextBox();
@@ -199,7 +201,9 @@ public static class MyMessageBox
         f.Controls.Add(box);
         f.Controls.Add(texte);
 
-        return f.ShowDialog();
+        DialogResult result = f.ShowDialog();
+        f.Dispose();
+        return result;
     }
     static void link_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
