@@ -131,7 +131,8 @@ namespace SCardTK
 			}
 			
 			
-            // These replacements run over the whole assembled string, not only the date text.
+            // These replacements run over the whole assembled string. The fields above, the date
+            // included, are already byte-spaced, so they find nothing to change.
             if (Cdol1_Temp.Contains(":"))
 			{
 				Cdol1_Temp = Cdol1_Temp.Replace(":", " ");
@@ -142,8 +143,8 @@ namespace SCardTK
 				Cdol1_Temp = Cdol1_Temp.Replace("/", " ");
 			}
 			
-            // Only the literal "2013" is split into two byte groups, and any other four-digit run
-            // stays one group.
+            // Only the literal "2013" would be split into two byte groups; the two-digit year of
+            // the date never forms it.
             if (Cdol1_Temp.Contains("2013"))
 			{
 				Cdol1_Temp = Cdol1_Temp.Replace("2013", "20 13");
