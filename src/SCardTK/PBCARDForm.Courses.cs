@@ -30,17 +30,13 @@ namespace SCardTK
             // the loop.
             string data;
             int res_total = 0;
-            ADOX.Catalog My_cat = new ADOX.CatalogClass();
             OleDbConnection MyConnection = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=.\\\\Base_de_donnee\\\\Mybase.mdb;Persist Security Info=False");
-            OleDbCommand DBCommand = new OleDbCommand();
             try
             {
                 // The connection is opened before the confirmation prompt, and closed whatever the
                 // answer.
                 MyConnection.Open();
-                DBCommand.Connection = MyConnection;
-                MessageBoxButtons buttons = MessageBoxButtons.YesNo;
-                DialogResult Verif = MessageBox.Show("VOULEZ VOUS SUPPRIMER LES ARTICLES  ?", "", buttons, MessageBoxIcon.Question);
+                DialogResult Verif = MessageBox.Show("VOULEZ VOUS SUPPRIMER LES ARTICLES  ?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (Verif == DialogResult.Yes)
                 {
                     // Rows are read by index from the grid as it was before any delete, and the
@@ -76,9 +72,9 @@ namespace SCardTK
                     // rows instead of being told of a deletion.
                     if (res_total > 0)
                     {
-                        DialogResult Type_SMS = MessageBox.Show("LES ARTICLES ONT ETE SUPPRIMES !!!", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("LES ARTICLES ONT ETE SUPPRIMES !!!", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
-                    else { DialogResult Type_SMS = MessageBox.Show("VEUILLEZ SELECTIONNER DES ARTICLES A SUPPRIMER !!!", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand); }
+                    else { MessageBox.Show("VEUILLEZ SELECTIONNER DES ARTICLES A SUPPRIMER !!!", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand); }
                     // The entry boxes are cleared and the list reloaded whether or not anything
                     // was deleted.
                     Nom_box.Clear();
@@ -96,7 +92,7 @@ namespace SCardTK
                 MyConnection.Close();
                 // Every exception, including a failed open or a null PRODUIT cell, is reported
                 // with the same "product does not exist" message.
-                DialogResult Type_SMS = MessageBox.Show("CE PRODUIT N'EXISTE PAS !!!", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
+                MessageBox.Show("CE PRODUIT N'EXISTE PAS !!!", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
             }
         }
 
@@ -224,13 +220,10 @@ namespace SCardTK
         private void recuperation_index()
         {
             increment = 0;
-            ADOX.Catalog My_cat = new ADOX.CatalogClass();
             OleDbConnection MyConnection = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=.\\\\Base_de_donnee\\\\Mybase.mdb;Persist Security Info=False");
-            OleDbCommand DBCommand = new OleDbCommand();
             try
             {
                 MyConnection.Open();
-                DBCommand.Connection = MyConnection;
 
                 // "TOUS LES ARTICLES" is not stored as a category, so it loads the full list
                 // instead of filtering.
@@ -316,7 +309,7 @@ namespace SCardTK
             my_infos.Controls.Add(MyTextbox4);
             my_infos.Controls.Add(LOGO);
             my_infos.Controls.Add(MyTextbox3);
-            DialogResult MyDialogResul = my_infos.ShowDialog();
+            my_infos.ShowDialog();
             my_infos.Dispose();
         }
         #endregion
@@ -374,7 +367,7 @@ namespace SCardTK
             my_infos.Controls.Add(MyTextbox4);
             my_infos.Controls.Add(LOGO);
             my_infos.Controls.Add(MyTextbox3);
-            DialogResult MyDialogResul = my_infos.ShowDialog();
+            my_infos.ShowDialog();
             my_infos.Dispose();
         }
         #endregion
@@ -455,7 +448,7 @@ namespace SCardTK
             {
                 // Clearing the box changes its text, which can run calcul_charges again if it is
                 // wired to TextChanged; an empty text then passes the digit check.
-                DialogResult Type_SMS = MessageBox.Show("CARACTERES INCORRECTS", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
+                MessageBox.Show("CARACTERES INCORRECTS", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
                 textbox_buget_mensuel.Clear();
             }
             else
@@ -564,7 +557,7 @@ namespace SCardTK
                         try
                         {
                             DBCommand.ExecuteNonQuery();
-                            DialogResult Type_SMS = MessageBox.Show("SUCCES!! AJOUT REUSSIE...", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                            MessageBox.Show("SUCCES!! AJOUT REUSSIE...", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                         }
                         catch (OleDbException ex2)
                         {
@@ -603,7 +596,7 @@ namespace SCardTK
                 try
                 {
                     DBCommand.ExecuteNonQuery();
-                    DialogResult Type_SMS = MessageBox.Show("SUCCESS!! AJOUT REUSSIE", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                    MessageBox.Show("SUCCESS!! AJOUT REUSSIE", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                 }
                 catch (OleDbException ex2)
                 {
@@ -638,12 +631,12 @@ namespace SCardTK
             // affiche_groupe.
             if (affiche_groupe.Text == "")
             {
-                DialogResult Type_SMS = MessageBox.Show("CHOISISSEZ UN GROUPE D'ARTICLES", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
+                MessageBox.Show("CHOISISSEZ UN GROUPE D'ARTICLES", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
             }
             else
             if ((Nom_box.Text == "") || (PreNom_box.Text == ""))
             {
-                DialogResult Type_SMS = MessageBox.Show("INSERREZ UN ARTICLE", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
+                MessageBox.Show("INSERREZ UN ARTICLE", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
             }
             else
             {
@@ -687,7 +680,7 @@ namespace SCardTK
                             try
                             {
                                 DBCommand.ExecuteNonQuery();
-                                DialogResult Type_SMS = MessageBox.Show("SUCCES!! PRODUIT ENREGISTRE...", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                MessageBox.Show("SUCCES!! PRODUIT ENREGISTRE...", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                                 telephone_box.Clear();
                                 Nom_box.Clear();
                                 PreNom_box.Clear();
@@ -743,7 +736,7 @@ namespace SCardTK
                         DBCommand.ExecuteNonQuery();
                         // Unlike the branch above, this first-run path does not reload the list or
                         // clear the remark and date boxes.
-                        DialogResult Type_SMS = MessageBox.Show("SUCCESS!! INSCRIPTION REUSSIE", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("SUCCESS!! INSCRIPTION REUSSIE", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                         telephone_box.Clear();
                         Nom_box.Clear();
                         PreNom_box.Clear();
@@ -820,17 +813,13 @@ namespace SCardTK
         /// </summary>
         public void Visualisation_liste()
         {
-            ADOX.Catalog My_cat = new ADOX.CatalogClass();
             if (File.Exists(@".\\Base_de_donnee\\Mybase.mdb"))
             {
                 //Ouverture de la connection, verifier chemin dabord
                 OleDbConnection MyConnection = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=.\\\\Base_de_donnee\\\\Mybase.mdb;Persist Security Info=False");
-                //Création de l'adapter
-                OleDbCommand DBCommand = new OleDbCommand();
                 try
                 {
                     MyConnection.Open();
-                    DBCommand.Connection = MyConnection;
                     // This adapter is built but never filled; only the adapter below loads data.
                     string SQL = "SELECT * FROM JALMERA7";
                     OleDbDataAdapter MyCommand = new OleDbDataAdapter(SQL, MyConnection);
@@ -877,18 +866,14 @@ namespace SCardTK
         /// </summary>
         private void visualisation_historique_achat()
         {
-            ADOX.Catalog My_cat = new ADOX.CatalogClass();
             if (File.Exists(@".\\Base_de_donnee\\Mybase.mdb"))
             {
                 //Ouverture de la connection, verifier chemin dabord
                 OleDbConnection MyConnection = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=.\\\\Base_de_donnee\\\\Mybase.mdb;Persist Security Info=False");
-                //Création de l'adapter
-                OleDbCommand DBCommand = new OleDbCommand();
                 try
                 {
                     MyConnection.Open();
 
-                    DBCommand.Connection = MyConnection;
                     string SQL = "SELECT * FROM BUDGET";
                     OleDbDataAdapter MyCommand = new OleDbDataAdapter(SQL, MyConnection);
                     DataSet MyDataSet = new DataSet();

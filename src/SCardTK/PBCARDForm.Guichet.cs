@@ -582,8 +582,6 @@ void ToucheOk_Click(object sender, EventArgs e)
 
 void Suppression_personne_click(object sender, EventArgs e)
 	{
- 	ADOX.Catalog catalog = new ADOX.Catalog();
-
 	// When the database file is absent, the handler returns silently and asks no question.
 	if (File.Exists(@".\\Base_de_donnee\\Mybase.mdb"))
 	{
@@ -592,17 +590,13 @@ void Suppression_personne_click(object sender, EventArgs e)
 	// The Jet 4.0 OLE DB provider exists only as 32-bit, so the process must run as 32-bit for
 	// this connection to open.
 	OleDbConnection cnn = new OleDbConnection(@"provider=microsoft.jet.oledb.4.0;data source=.\\Base_de_donnee\\Mybase.mdb;Persist Security Info=False");
-	OleDbCommand command = new OleDbCommand();
 	
 
 	try
 	{
 
 		{
-             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
-            DialogResult result;
-            // Displays the MessageBox.
-            result = System.Windows.Forms.MessageBox.Show("VOULEZ VOUS SUPPRIMER LE CONTACT "+telephone_box_mod.Text+" ?", "", buttons);
+            DialogResult result = System.Windows.Forms.MessageBox.Show("VOULEZ VOUS SUPPRIMER LE CONTACT "+telephone_box_mod.Text+" ?", "", MessageBoxButtons.YesNo);
            
            // Both answers reset the edit form to its search state: the phone box becomes writable
            // again, the detail fields are hidden and cleared, and only the search button is shown.
@@ -610,7 +604,6 @@ void Suppression_personne_click(object sender, EventArgs e)
             {  
                  
                  cnn.Open();
-                command.Connection = cnn;
                 string req = "DELETE * FROM STOCK7 WHERE TELEPHONE = ?";
                 OleDbDataAdapter ad = new OleDbDataAdapter(req, cnn);
                 // OLE DB parameters are positional. The "?" name is ignored, and the value binds
@@ -621,7 +614,7 @@ void Suppression_personne_click(object sender, EventArgs e)
 		// the box text is removed, so all duplicates of a number go at once.
 		ad.Fill(dt, "STOCK7");
 
-                DialogResult result2 = MessageBox.Show("SUPPRESSION EFFECTUEE !!!", "",MessageBoxButtons.OKCancel, 
+                MessageBox.Show("SUPPRESSION EFFECTUEE !!!", "",MessageBoxButtons.OKCancel, 
                    MessageBoxIcon.Asterisk);
 		        
 		         telephone_box_mod.ReadOnly = false;
@@ -689,24 +682,19 @@ void Suppression_personne_click(object sender, EventArgs e)
 
 void recherche_personne_click(object sender, EventArgs e)
 	{
- 	ADOX.Catalog catalog = new ADOX.Catalog();
-
 	if (File.Exists(@".\\Base_de_donnee\\Mybase.mdb"))
 	{
 
 
 	OleDbConnection cnn = new OleDbConnection(@"provider=microsoft.jet.oledb.4.0;data source=.\\Base_de_donnee\\Mybase.mdb;Persist Security Info=False");
-	OleDbCommand command = new OleDbCommand();
 	
 
 	try
 	{
 			cnn.Open();
-			command.Connection = cnn;
             string req;
             OleDbDataAdapter adp;
             DataSet dts;
-            DialogResult result;
             // The branches depend on choix_de_recherche as set by SelectChoix_recherche. Any value
             // other than 1 to 4 opens the connection and runs no query.
             if(choix_de_recherche == 1)
@@ -728,7 +716,7 @@ void recherche_personne_click(object sender, EventArgs e)
                     }
                     else
                     {
-                    result = System.Windows.Forms.MessageBox.Show("ENTRER UN PRODUIT !!!", "",MessageBoxButtons.OKCancel, 
+                    System.Windows.Forms.MessageBox.Show("ENTRER UN PRODUIT !!!", "",MessageBoxButtons.OKCancel, 
                    MessageBoxIcon.Hand);
                     }
 
@@ -750,7 +738,7 @@ void recherche_personne_click(object sender, EventArgs e)
                     }
                     else
                     {
-                    result = System.Windows.Forms.MessageBox.Show("ENTRER UN CODE_BARRE !!!", "",MessageBoxButtons.OKCancel, 
+                    System.Windows.Forms.MessageBox.Show("ENTRER UN CODE_BARRE !!!", "",MessageBoxButtons.OKCancel, 
                    MessageBoxIcon.Hand);
                     }
 
@@ -772,7 +760,7 @@ void recherche_personne_click(object sender, EventArgs e)
                     }
                     else
                     {
-                    result = System.Windows.Forms.MessageBox.Show("ENTRER UNE DATE D'ENTREE !!!", "",MessageBoxButtons.OKCancel, 
+                    System.Windows.Forms.MessageBox.Show("ENTRER UNE DATE D'ENTREE !!!", "",MessageBoxButtons.OKCancel, 
                    MessageBoxIcon.Hand);
                     }
 
