@@ -351,19 +351,6 @@ namespace SCardTK
 		private void Remplissage_CVM_list()
 		{
 			
-			string xAmount = "";
-			string yAmount = "";
-			string cvmCode1, condition1;
-			string cvmCode2 = "";
-			string condition2 = "";
-			string cvmCode3 = "";
-			string condition3 = "";
-			string cvmCode4 = "";
-			string condition4 = "";
-			string cvmCode5 = "";
-			string condition5 = "";
-			
-			
 			// Everything is cleared first, so rules absent from a shorter list don't keep values
 			// from the previous run.
 			CVM1.Clear();
@@ -446,18 +433,13 @@ namespace SCardTK
 			
 			// Cvm_list must hold at least 20 characters, or these Substring calls throw
 			// ArgumentOutOfRangeException.
-			xAmount = Cvm_list.Substring(0, 8);
-			X_Montant.Text = xAmount;
+			X_Montant.Text = Cvm_list.Substring(0, 8);
 			
-			yAmount = Cvm_list.Substring(8, 8);
-			Y_Montant.Text = yAmount;
+			Y_Montant.Text = Cvm_list.Substring(8, 8);
 			
 			
-			cvmCode1 = Cvm_list.Substring(16, 2);
-			condition1 = Cvm_list.Substring(18, 2);
-			
-			CVM1.Text = cvmCode1;
-			Cond1.Text = condition1;
+			CVM1.Text = Cvm_list.Substring(16, 2);
+			Cond1.Text = Cvm_list.Substring(18, 2);
 			
 			
 			// Prefixing "F" keeps the leading zeros. Code "1E" gives 0xF1E, binary "111100011110",
@@ -488,11 +470,8 @@ namespace SCardTK
 			// characters, and any rule after the fifth is ignored.
 			if (Cvm_list.Length > 21)
 			{
-				cvmCode2 = Cvm_list.Substring(20, 2);
-				condition2 = Cvm_list.Substring(22, 2);
-				
-				CVM2.Text = cvmCode2;
-				Cond2.Text = condition2;
+				CVM2.Text = Cvm_list.Substring(20, 2);
+				Cond2.Text = Cvm_list.Substring(22, 2);
 				
 				
 				string cvmBits2 = Convert.ToString(Convert.ToInt32("F" + CVM2.Text, 16), 2);
@@ -517,12 +496,8 @@ namespace SCardTK
 			
 			if (Cvm_list.Length > 25)
 			{
-				cvmCode3 = Cvm_list.Substring(24, 2);
-				condition3 = Cvm_list.Substring(26, 2);
-				
-				
-				CVM3.Text = cvmCode3;
-				Cond3.Text = condition3;
+				CVM3.Text = Cvm_list.Substring(24, 2);
+				Cond3.Text = Cvm_list.Substring(26, 2);
 				
 				
 				string cvmBits3 = Convert.ToString(Convert.ToInt32("F" + CVM3.Text, 16), 2);
@@ -547,12 +522,8 @@ namespace SCardTK
 			
 			if (Cvm_list.Length > 29)
 			{
-				cvmCode4 = Cvm_list.Substring(28, 2);
-				condition4 = Cvm_list.Substring(30, 2);
-				
-				
-				CVM4.Text = cvmCode4;
-				Cond4.Text = condition4;
+				CVM4.Text = Cvm_list.Substring(28, 2);
+				Cond4.Text = Cvm_list.Substring(30, 2);
 				
 				
 				string cvmBits4 = Convert.ToString(Convert.ToInt32("F" + CVM4.Text, 16), 2);
@@ -578,12 +549,8 @@ namespace SCardTK
 			
 			if (Cvm_list.Length > 33)
 			{
-				cvmCode5 = Cvm_list.Substring(32, 2);
-				condition5 = Cvm_list.Substring(34, 2);
-				
-				
-				CVM5.Text = cvmCode5;
-				Cond5.Text = condition5;
+				CVM5.Text = Cvm_list.Substring(32, 2);
+				Cond5.Text = Cvm_list.Substring(34, 2);
 				
 				
 				string cvmBits5 = Convert.ToString(Convert.ToInt32("F" + CVM5.Text, 16), 2);

@@ -71,7 +71,7 @@ namespace SCardTK
                 {
                     Console.WriteLine(err.Message);
                 }
-                DirectoryInfo di = Directory.CreateDirectory("archive");
+                Directory.CreateDirectory("archive");
                 File.SetCreationTime("Fichier_Transactions.txt", modification);
                 File.Move("Fichier_Transactions.txt", @".\\archive\\FICHIER-DU-" + day + "-" + month + "-" + year + ".txt");
                 File.Delete("Fichier_Transactions.txt");
@@ -79,7 +79,6 @@ namespace SCardTK
 
             File.AppendAllText("Fichier_Transactions.txt", ("\r\n\r\n" + "____________ NOUVELLE TRANSACTION ____________ \r\n \tTICKET COMMERCANT\r\n" + TicketTextBox.Text + "\r\n" +
                 "___________________________________________________" + "\r\n\r\n"));
-            FileInfo fi2 = new FileInfo("Fichier_Transactions.txt");
 
             buttonHome.Enabled = true;
 
@@ -444,16 +443,10 @@ namespace SCardTK
         public void print()
         {
 
-            PrintDocument pd = null;	// printer document object
+            PrintDocument pd = new PrintDocument();	// printer document object
             PrintDialog printDlg = new PrintDialog();
 
-            pd = new PrintDocument();
-
             //Custom SizeType
-            PrinterSettings ps = new PrinterSettings();
-
-            Font printFont = new Font("Courier New", 15);
-
             PaperSize psize = new PaperSize("Custom", 100, 200);
             printDlg.Document = pd;
             printDlg.Document.DefaultPageSettings.PaperSize = psize;
@@ -492,8 +485,6 @@ namespace SCardTK
         private void pdoc_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
-            Font font = new Font("Courier New", 10);
-            float linesPerPage = font.GetHeight();
             int left = 15, top = 10;
             int Increment_Ligne = 20;
 
@@ -505,7 +496,6 @@ namespace SCardTK
 
             using (Font police = new Font("Bodonit", 14))
                 g.DrawString(TicketTextBox.Text, police, Brushes.Black, left, top + Increment_Ligne);
-            font.Dispose();
 
 
         }
@@ -555,8 +545,7 @@ namespace SCardTK
             UTF8Encoding ue = new UTF8Encoding();
             StringBuilder enc = new StringBuilder();
 		
-		    MD5CryptoServiceProvider md5 = null;
-		    md5 = new MD5CryptoServiceProvider();
+		    MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 		
 		    byte[] result = md5.ComputeHash(ue.GetBytes(toencode));		  
 
@@ -938,11 +927,7 @@ namespace SCardTK
 		
 		private void Verify()
 		{
-			string Code_Pin_Brut;
-			
-			Code_Pin_Brut=Code_Pin;
-			
-			Code_Pin_Brut=Code_Pin_Brut.Substring(0,2)+" "+Code_Pin_Brut.Substring(2,2);
+			string Code_Pin_Brut=Code_Pin.Substring(0,2)+" "+Code_Pin.Substring(2,2);
 			//Verify
 			ResultTextBox.SelectionColor=Color.Black;
         	ResultTextBox.AppendText("\n ACTION : ");
