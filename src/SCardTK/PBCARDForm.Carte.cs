@@ -1094,7 +1094,7 @@ namespace SCardTK
 			Pin_Counter = 0;
 			touche_act();
 			active_bouton();
-			ValueAsciitextBox.Clear();
+			EcranTextBox.Clear();
 			TicketTextBox.Clear();
 			StatusText.Text = "ENTER AMOUNT, THEN PIN ...";
 		}
@@ -1112,7 +1112,7 @@ namespace SCardTK
 				if (Pin_Counter == 4)
 				{
 					Pin_Counter = 0;
-					tag_montant = ValueAsciitextBox.Text.Split('\r', '\n')[0];
+					tag_montant = EcranTextBox.Text.Split('\r', '\n')[0];
 					Verify();
 				}
 			}

@@ -39,9 +39,9 @@ namespace SCardTK
             this.StatusText = new ToolStripStatusLabel();
             this.CardStatusLabel = new ToolStripStatusLabel();
             this.Heure_reel = new Label();
-            this.ValueAsciitextBox = new TextBox();
+            this.EcranTextBox = new TextBox();
             this.labelCompte = new Label();
-            this.LentextBox = new TextBox();
+            this.CompteTextBox = new TextBox();
             this.TicketTextBox = new TextBox();
             this.tabControlMain = new TabControl();
             this.tabPageGuichet = new TabPage();
@@ -52,8 +52,8 @@ namespace SCardTK
             this.buttonDepot = new Button();
             this.buttonVirement = new Button();
             this.buttonTransfert = new Button();
-            this.COmpte_Crediter = new Label();
-            this.COmpte_Crediter_label = new TextBox();
+            this.Compte_Crediter = new Label();
+            this.Compte_Crediter_box = new TextBox();
             this.labelTotal = new Label();
             this.Total_billet = new TextBox();
             this.buttonConnect = new Button();
@@ -163,25 +163,25 @@ namespace SCardTK
             this.Heure_reel.Size = new Size(380, 24);
             this.Heure_reel.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // ValueAsciitextBox
+            // EcranTextBox
             // 
-            this.ValueAsciitextBox.Location = new Point(10, 58);
-            this.ValueAsciitextBox.Multiline = true;
-            this.ValueAsciitextBox.Name = "ValueAsciitextBox";
-            this.ValueAsciitextBox.ReadOnly = true;
-            this.ValueAsciitextBox.Size = new Size(380, 110);
-            this.ValueAsciitextBox.TabStop = false;
+            this.EcranTextBox.Location = new Point(10, 58);
+            this.EcranTextBox.Multiline = true;
+            this.EcranTextBox.Name = "EcranTextBox";
+            this.EcranTextBox.ReadOnly = true;
+            this.EcranTextBox.Size = new Size(380, 110);
+            this.EcranTextBox.TabStop = false;
             // 
-            // labelCompte, LentextBox
+            // labelCompte, CompteTextBox
             // 
             this.labelCompte.Location = new Point(10, 181);
             this.labelCompte.Name = "labelCompte";
             this.labelCompte.Size = new Size(85, 20);
             this.labelCompte.Text = "N° COMPTE";
-            this.LentextBox.Location = new Point(100, 178);
-            this.LentextBox.Name = "LentextBox";
-            this.LentextBox.ReadOnly = true;
-            this.LentextBox.Size = new Size(290, 20);
+            this.CompteTextBox.Location = new Point(100, 178);
+            this.CompteTextBox.Name = "CompteTextBox";
+            this.CompteTextBox.ReadOnly = true;
+            this.CompteTextBox.Size = new Size(290, 20);
             // 
             // keypad: three columns of digits, a fourth of command keys
             // 
@@ -277,16 +277,16 @@ namespace SCardTK
             this.buttonDepot.Click += new EventHandler(this.buttonDepot_Click);
             this.buttonVirement.Click += new EventHandler(this.buttonVirement_Click);
             // 
-            // COmpte_Crediter, COmpte_Crediter_label
+            // Compte_Crediter, Compte_Crediter_box
             // 
-            this.COmpte_Crediter.Location = new Point(15, 95);
-            this.COmpte_Crediter.Name = "COmpte_Crediter";
-            this.COmpte_Crediter.Size = new Size(160, 20);
-            this.COmpte_Crediter.Text = "COMPTE A CREDITER";
-            this.COmpte_Crediter_label.Location = new Point(180, 92);
-            this.COmpte_Crediter_label.Name = "COmpte_Crediter_label";
-            this.COmpte_Crediter_label.ReadOnly = true;
-            this.COmpte_Crediter_label.Size = new Size(300, 20);
+            this.Compte_Crediter.Location = new Point(15, 95);
+            this.Compte_Crediter.Name = "Compte_Crediter";
+            this.Compte_Crediter.Size = new Size(160, 20);
+            this.Compte_Crediter.Text = "COMPTE A CREDITER";
+            this.Compte_Crediter_box.Location = new Point(180, 92);
+            this.Compte_Crediter_box.Name = "Compte_Crediter_box";
+            this.Compte_Crediter_box.ReadOnly = true;
+            this.Compte_Crediter_box.Size = new Size(300, 20);
             // 
             // banknote counter: one row per note value
             // 
@@ -359,7 +359,7 @@ namespace SCardTK
             this.Total_billet.TextAlign = HorizontalAlignment.Right;
             this.tabPageGuichet.Controls.AddRange(operations);
             this.tabPageGuichet.Controls.AddRange(new Control[] {
-                this.COmpte_Crediter, this.COmpte_Crediter_label, this.labelTotal, this.Total_billet });
+                this.Compte_Crediter, this.Compte_Crediter_box, this.labelTotal, this.Total_billet });
 
             // ===== Page CARTE =====
             // 
@@ -903,9 +903,9 @@ namespace SCardTK
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.ClientSize = new Size(1250, 940);
             this.Controls.Add(this.Heure_reel);
-            this.Controls.Add(this.ValueAsciitextBox);
+            this.Controls.Add(this.EcranTextBox);
             this.Controls.Add(this.labelCompte);
-            this.Controls.Add(this.LentextBox);
+            this.Controls.Add(this.CompteTextBox);
             this.Controls.AddRange(keys);
             this.Controls.Add(this.ToucheStop);
             this.Controls.Add(this.ToucheCorrige);

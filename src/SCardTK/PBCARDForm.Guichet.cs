@@ -42,7 +42,7 @@ namespace SCardTK
 		Virgule.Visible=true;
 		DoubleZero.Visible=true;
 		
-		LentextBox.Clear();
+		CompteTextBox.Clear();
 		Afficher_Masquer();
 	}
 	
@@ -128,7 +128,7 @@ namespace SCardTK
         // RETRAIT mode: the keypad types the amount, and OK writes the withdrawal ticket.
         Choix_transaction = "RETRAIT";
         code = RandomNumber(0, 9);
-        ValueAsciitextBox.Clear();
+        EcranTextBox.Clear();
         active_bouton();
 	}
 
@@ -153,9 +153,9 @@ namespace SCardTK
         // The digits now go to the account to credit; OK writes the transfer ticket.
         Choix_transaction = "Virement";
         code = RandomNumber(0, 9);
-        COmpte_Crediter_label.Clear();
-        COmpte_Crediter.Visible = true;
-        COmpte_Crediter_label.Visible = true;
+        Compte_Crediter_box.Clear();
+        Compte_Crediter.Visible = true;
+        Compte_Crediter_box.Visible = true;
         active_bouton();
 	}
 	
@@ -167,13 +167,13 @@ namespace SCardTK
             {
                 // In NEUTRE mode the digit goes to both the account number and the display, so the
                 // two boxes stay the same length. The correction key relies on this.
-                LentextBox.Text += "1";
-                ValueAsciitextBox.Text += "1";
+                CompteTextBox.Text += "1";
+                EcranTextBox.Text += "1";
              }
         else  if (Choix_transaction.CompareTo("Virement") == 0) 
              {
                  // In Virement mode digits go only to the account to credit, with no length limit.
-                 COmpte_Crediter_label.Text += "1";
+                 Compte_Crediter_box.Text += "1";
              }
 
         else
@@ -181,11 +181,11 @@ namespace SCardTK
                  // The limit of 6 is checked before appending, so at most 7 digits fit. At 6
                  // characters one more digit is added; at 7 the press is ignored. The same rule
                  // holds for every digit key.
-                 if(ValueAsciitextBox.Text.Length <= 6)
-                 { ValueAsciitextBox.Text += "1";	}
+                 if(EcranTextBox.Text.Length <= 6)
+                 { EcranTextBox.Text += "1";	}
 
                  // The display font is set again on every key press in amount mode.
-                 ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+                 EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
         	}
 
 	}
@@ -195,21 +195,21 @@ namespace SCardTK
 	{
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             {
-                LentextBox.Text += "2";
-                ValueAsciitextBox.Text += "2";
+                CompteTextBox.Text += "2";
+                EcranTextBox.Text += "2";
     		}
 
         else  if (Choix_transaction.CompareTo("Virement") == 0)
     			{ 
-    				COmpte_Crediter_label.Text += "2";   		
+    				Compte_Crediter_box.Text += "2";   		
     			}
     		
     		else
     			{
-                    if (ValueAsciitextBox.Text.Length <= 6)
-                    { ValueAsciitextBox.Text += "2"; }
+                    if (EcranTextBox.Text.Length <= 6)
+                    { EcranTextBox.Text += "2"; }
                   
-                        ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+                        EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
     			}	
 		
 	}
@@ -219,20 +219,20 @@ namespace SCardTK
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             {
 
-                LentextBox.Text += "3";
-                ValueAsciitextBox.Text += "3";
+                CompteTextBox.Text += "3";
+                EcranTextBox.Text += "3";
             }
         else  if (Choix_transaction.CompareTo("Virement") == 0) 
     			{ 
-    				COmpte_Crediter_label.Text += "3";  
+    				Compte_Crediter_box.Text += "3";  
     			}
     		
     		else
     			{
-                    if (ValueAsciitextBox.Text.Length <= 6)
-                    { ValueAsciitextBox.Text += "3"; }
+                    if (EcranTextBox.Text.Length <= 6)
+                    { EcranTextBox.Text += "3"; }
                   
-                        ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+                        EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
     			}	
 
 	}
@@ -241,38 +241,38 @@ namespace SCardTK
 	{
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             { 
-                LentextBox.Text += "4";
-                ValueAsciitextBox.Text += "4";
+                CompteTextBox.Text += "4";
+                EcranTextBox.Text += "4";
             }
          else if (Choix_transaction.CompareTo("Virement") == 0) 
                 { 
-                    COmpte_Crediter_label.Text += "4";
+                    Compte_Crediter_box.Text += "4";
                 }
     		else
                 {
-                    if (ValueAsciitextBox.Text.Length <= 6)
-                    { ValueAsciitextBox.Text += "4"; }
+                    if (EcranTextBox.Text.Length <= 6)
+                    { EcranTextBox.Text += "4"; }
                   
-                    ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);}
+                    EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);}
     	}
 	
 	void Touche5_Click(object sender, EventArgs e)
 	{
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             {
-               LentextBox.Text += "5";
-               ValueAsciitextBox.Text += "5";
+               CompteTextBox.Text += "5";
+               EcranTextBox.Text += "5";
             }
         else if (Choix_transaction.CompareTo("Virement") == 0) 
             {  
-                COmpte_Crediter_label.Text += "5";
+                Compte_Crediter_box.Text += "5";
             }
     		else
                 {
-                    if (ValueAsciitextBox.Text.Length <= 6)
-                    { ValueAsciitextBox.Text += "5"; }
+                    if (EcranTextBox.Text.Length <= 6)
+                    { EcranTextBox.Text += "5"; }
                   
-                    ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+                    EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
                 }	
 
 	}
@@ -281,19 +281,19 @@ namespace SCardTK
 	{
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             {
-                LentextBox.Text += "6";
-                ValueAsciitextBox.Text += "6";
+                CompteTextBox.Text += "6";
+                EcranTextBox.Text += "6";
             }
          else if (Choix_transaction.CompareTo("Virement") == 0) 
                 { 
-                    COmpte_Crediter_label.Text += "6";
+                    Compte_Crediter_box.Text += "6";
 			}
         	else
                 {
-                    if (ValueAsciitextBox.Text.Length <= 6)
-                    { ValueAsciitextBox.Text += "6"; }
+                    if (EcranTextBox.Text.Length <= 6)
+                    { EcranTextBox.Text += "6"; }
                   
-                    ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+                    EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
                 }	
 		
 	}
@@ -302,19 +302,19 @@ namespace SCardTK
 	{
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             {
-               LentextBox.Text += "7";
-               ValueAsciitextBox.Text += "7";
+               CompteTextBox.Text += "7";
+               EcranTextBox.Text += "7";
             }
          else if (Choix_transaction.CompareTo("Virement") == 0) 
                 { 
-                    COmpte_Crediter_label.Text += "7";
+                    Compte_Crediter_box.Text += "7";
 			}
        else
         {
-            if (ValueAsciitextBox.Text.Length <= 6)
-            { ValueAsciitextBox.Text += "7"; }
+            if (EcranTextBox.Text.Length <= 6)
+            { EcranTextBox.Text += "7"; }
                   
-             ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+             EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
         }	
         
 	}
@@ -323,19 +323,19 @@ namespace SCardTK
 	{
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             {
-               LentextBox.Text += "8";
-               ValueAsciitextBox.Text += "8";
+               CompteTextBox.Text += "8";
+               EcranTextBox.Text += "8";
             }
          else if (Choix_transaction.CompareTo("Virement") == 0) 
               { 
-                   COmpte_Crediter_label.Text += "8";
+                   Compte_Crediter_box.Text += "8";
               }
       else
         {
-            if (ValueAsciitextBox.Text.Length <= 6)
-            { ValueAsciitextBox.Text += "8"; }
+            if (EcranTextBox.Text.Length <= 6)
+            { EcranTextBox.Text += "8"; }
                   
-             ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+             EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
         }	
 	}
 	
@@ -343,30 +343,30 @@ namespace SCardTK
 	{
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             {
-                LentextBox.Text += "9";
-                ValueAsciitextBox.Text += "9";
+                CompteTextBox.Text += "9";
+                EcranTextBox.Text += "9";
             }
         else if (Choix_transaction.CompareTo("Virement") == 0) 
                 { 
-                    COmpte_Crediter_label.Text += "9";
+                    Compte_Crediter_box.Text += "9";
                 }
     else
         {
-            if (ValueAsciitextBox.Text.Length <= 6)
-            { ValueAsciitextBox.Text += "9"; }
+            if (EcranTextBox.Text.Length <= 6)
+            { EcranTextBox.Text += "9"; }
                   
-             ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+             EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
         }	
 
 	}
 
 	void Virgule_Click(object sender, EventArgs e)
-	{   if (ValueAsciitextBox.Text.Length == 1)
+	{   if (EcranTextBox.Text.Length == 1)
                { 
 				   // This fires only when exactly one digit has been typed and turns it into
 				   // millions. For example "5" becomes "5 000 000", whose 9 characters also block
 				   // further digits under the 6-character limit.
-				   ValueAsciitextBox.Text += " 000 000";
+				   EcranTextBox.Text += " 000 000";
                }
 	}
  
@@ -374,19 +374,19 @@ namespace SCardTK
 	{
         if (Choix_transaction.CompareTo("NEUTRE") == 0) 
             {
-               LentextBox.Text += "0";
-               ValueAsciitextBox.Text += "0";
+               CompteTextBox.Text += "0";
+               EcranTextBox.Text += "0";
             }
        else if (Choix_transaction.CompareTo("Virement") == 0) 
                 { 
-                    COmpte_Crediter_label.Text += "0";
+                    Compte_Crediter_box.Text += "0";
                 }
         else
             {
-                if (ValueAsciitextBox.Text.Length <= 6)
-                    { ValueAsciitextBox.Text += "0"; }
+                if (EcranTextBox.Text.Length <= 6)
+                    { EcranTextBox.Text += "0"; }
                   
-                ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+                EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
             }	
 	}
 	
@@ -394,13 +394,13 @@ namespace SCardTK
 	{
           // Three zeros are appended only for 1 to 4 characters, so "25" becomes "25000". An empty
           // amount or 5 or more characters is left unchanged.
-          if (ValueAsciitextBox.Text.Length >= 1 && ValueAsciitextBox.Text.Length <= 4)
+          if (EcranTextBox.Text.Length >= 1 && EcranTextBox.Text.Length <= 4)
                { 
-			ValueAsciitextBox.Text += "000";
+			EcranTextBox.Text += "000";
                }
 
 		  // The font is reset here even when no zeros were added.
-		  ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+		  EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
 	}
 
 	
@@ -436,7 +436,7 @@ void ToucheOk_Click(object sender, EventArgs e)
 
             // At least 4 characters of account number are needed. Anything shorter clears the
             // field and resets the screen through Afficher_Masquer.
-            if(LentextBox.Text.Length > 3 )    
+            if(CompteTextBox.Text.Length > 3 )    
                  {  if (Choix_transaction.CompareTo("NEUTRE") == 0)		
                        {
                        buttonRetrait.Visible=true;                        
@@ -446,7 +446,7 @@ void ToucheOk_Click(object sender, EventArgs e)
                        buttonVirement.Enabled = true;
                        buttonHome.Visible=true;
                        
-                       ValueAsciitextBox.Text= "\r\n\r\n\tCHOISISSEZ UNE OPERATION A EFFECTUER ...";
+                       EcranTextBox.Text= "\r\n\r\n\tCHOISISSEZ UNE OPERATION A EFFECTUER ...";
 
                        // desactive_bouton runs first, so the deposit and withdrawal enables and
                        // colours set below take effect over whatever it changed.
@@ -470,7 +470,7 @@ void ToucheOk_Click(object sender, EventArgs e)
             // ArgumentOutOfRangeException; the same holds for the DEPOT and RETRAIT tickets.
             TicketTextBox.Text=Choix1+"\r\n\r\n NUMERO DE TICKET : "+ code.Substring(0,10) +"\r\n=============================\r\nOPERATION DE "
                  + Choix_transaction.ToUpper()+ "\r\n\r\nDATE DE " +Choix_transaction.ToUpper()+ ": "
-                 + dt.ToString(CultureInfo.InvariantCulture)+  "\r\n\r\nN° COMPTE : " + LentextBox.Text +"\r\n\r\nCOMPTE A CREDITER : "+ COmpte_Crediter_label.Text  +
+                 + dt.ToString(CultureInfo.InvariantCulture)+  "\r\n\r\nN° COMPTE : " + CompteTextBox.Text +"\r\n\r\nCOMPTE A CREDITER : "+ Compte_Crediter_box.Text  +
                     "\r\n\r\n============================\r\nMERCI DE VOTRE VISITE ET A BIENTOT ...";
             
 
@@ -509,12 +509,12 @@ void ToucheOk_Click(object sender, EventArgs e)
 
             TicketTextBox.Text= Choix1+"\r\n\r\n NUMERO DE TICKET : "+ code.Substring(0,10) +"\r\n=============================\r\nOPERATION DE " +Choix_transaction+
                        "\r\n\r\nDATE DE " +Choix_transaction+ ": " + dt.ToString(CultureInfo.InvariantCulture)+
-                        "\r\n\r\nN° COMPTE : " + LentextBox.Text +"\r\n"+ somm +
+                        "\r\n\r\nN° COMPTE : " + CompteTextBox.Text +"\r\n"+ somm +
                         "\r\n============================\r\nMERCI DE VOTRE VISITE ET A BIENTOT ...";
      
 
          // This message replaces the amount in the display once the ticket text has been built.
-         ValueAsciitextBox.Text="\r\n\t\tOPERATION REUSSIE\r\n\r\n   ENVOYEZ VOTRE DEMANDE (APPUYER SUR ENVOYEZ) ... ";// MESSAGE POUR L'UTILISATEUR
+         EcranTextBox.Text="\r\n\t\tOPERATION REUSSIE\r\n\r\n   ENVOYEZ VOTRE DEMANDE (APPUYER SUR ENVOYEZ) ... ";// MESSAGE POUR L'UTILISATEUR
          TicketTextBox.Font= new Font("Bodonit", 10, FontStyle.Regular);
 
                        }
@@ -522,25 +522,25 @@ void ToucheOk_Click(object sender, EventArgs e)
                        else if(Choix_transaction.CompareTo("RETRAIT") == 0 )
                            {
                             // An empty amount makes OK do nothing in RETRAIT mode.
-                            if (this.ValueAsciitextBox.Text.Length != 0)
+                            if (this.EcranTextBox.Text.Length != 0)
                                     {           
                                     	buttonHome.Visible=false;
-							          // The amount line is written into ValueAsciitextBox first
+							          // The amount line is written into EcranTextBox first
 							          // because the ticket below reads it back from there. It must
 							          // stay ahead of the ticket line and ahead of the success
 							          // message that overwrites the box.
-							          ValueAsciitextBox.Text= "\r\nMONTANT : " +ValueAsciitextBox.Text+" FCFA";             
-                                      ValueAsciitextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
+							          EcranTextBox.Text= "\r\nMONTANT : " +EcranTextBox.Text+" FCFA";             
+                                      EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
             						
 					                  TicketTextBox.Font= new Font("Bodonit", 12, FontStyle.Regular);
 							TicketTextBox.Text=Choix1+"\r\n\r\n NUMERO DE TICKET : "+ code.Substring(0,10) +"\r\n=============================\r\nOPERATION DE " +Choix_transaction+
 						    "\r\n\r\nDATE DE " +Choix_transaction+ ": " 
-          					+ dt.ToString(CultureInfo.InvariantCulture)+"\r\n\r\nN° COMPTE : " + LentextBox.Text+"\r\n"+ValueAsciitextBox.Text+
+          					+ dt.ToString(CultureInfo.InvariantCulture)+"\r\n\r\nN° COMPTE : " + CompteTextBox.Text+"\r\n"+EcranTextBox.Text+
                             "\r\n============================\r\nMERCI DE VOTRE VISITE ET A BIENTOT ...";
 
                              // The success message overwrites the amount line only after the
                              // ticket has copied it.
-                             ValueAsciitextBox.Text="\r\n\t\tOPERATION REUSSIE\r\n\r\n   ENVOYEZ VOTRE DEMANDE (APPUYER SUR ENVOYEZ) ... "; // MESSAGE POUR L'UTILISATEUR
+                             EcranTextBox.Text="\r\n\t\tOPERATION REUSSIE\r\n\r\n   ENVOYEZ VOTRE DEMANDE (APPUYER SUR ENVOYEZ) ... "; // MESSAGE POUR L'UTILISATEUR
                             
          desactive_bouton();
 
@@ -552,7 +552,7 @@ void ToucheOk_Click(object sender, EventArgs e)
                    
                 else
                    {   
-                       LentextBox.Clear();
+                       CompteTextBox.Clear();
                        Afficher_Masquer();
                    
                    }
@@ -564,18 +564,18 @@ void ToucheOk_Click(object sender, EventArgs e)
 	{
             // The display is trimmed only outside Virement and only while an account number
             // exists. In Virement the correction applies to the account to credit instead.
-            if(ValueAsciitextBox.Text.Length != 0 && Choix_transaction.CompareTo("Virement") != 0 && LentextBox.Text.Length != 0)
-	     { ValueAsciitextBox.Text= ValueAsciitextBox.Text.Remove(ValueAsciitextBox.Text.Length-1, 1);
+            if(EcranTextBox.Text.Length != 0 && Choix_transaction.CompareTo("Virement") != 0 && CompteTextBox.Text.Length != 0)
+	     { EcranTextBox.Text= EcranTextBox.Text.Remove(EcranTextBox.Text.Length-1, 1);
               }
 
             // In NEUTRE mode both boxes hold the same digits, so removing the last character from
             // each keeps them in step.
-            if(Choix_transaction.CompareTo("NEUTRE") == 0 && LentextBox.Text.Length != 0)
-              { LentextBox.Text= LentextBox.Text.Remove(LentextBox.Text.Length-1, 1);       
+            if(Choix_transaction.CompareTo("NEUTRE") == 0 && CompteTextBox.Text.Length != 0)
+              { CompteTextBox.Text= CompteTextBox.Text.Remove(CompteTextBox.Text.Length-1, 1);       
               }
             
-            if(Choix_transaction.CompareTo("Virement") == 0 && COmpte_Crediter_label.Text.Length != 0)
-            { COmpte_Crediter_label.Text= COmpte_Crediter_label.Text.Remove(COmpte_Crediter_label.Text.Length-1, 1);
+            if(Choix_transaction.CompareTo("Virement") == 0 && Compte_Crediter_box.Text.Length != 0)
+            { Compte_Crediter_box.Text= Compte_Crediter_box.Text.Remove(Compte_Crediter_box.Text.Length-1, 1);
               }
 	}
 

@@ -84,9 +84,9 @@ namespace SCardTK
 
             print();
 
-            ValueAsciitextBox.Clear();
+            EcranTextBox.Clear();
             TicketTextBox.Clear();
-            LentextBox.Clear();
+            CompteTextBox.Clear();
 
             touche_act();
 
@@ -99,11 +99,11 @@ namespace SCardTK
 
             Total_billet.Text = "0";
 
-            ValueAsciitextBox.Text = "\r\n\r\n\tCHOISISSEZ UNE OPERATION A EFFECTUER ...";
-            ValueAsciitextBox.Font = new Font("Bodonit", 12, FontStyle.Bold);
+            EcranTextBox.Text = "\r\n\r\n\tCHOISISSEZ UNE OPERATION A EFFECTUER ...";
+            EcranTextBox.Font = new Font("Bodonit", 12, FontStyle.Bold);
             TicketTextBox.Font = new Font("Bodonit", 13, FontStyle.Regular);
             TicketTextBox.Text = " \r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n        VOTRE TICKET APPARAITRA ICI ...";
-            LentextBox.Text = "";
+            CompteTextBox.Text = "";
             Choix_transaction = "NEUTRE";
             Afficher_Masquer();
         }
@@ -432,9 +432,9 @@ namespace SCardTK
                 Total_billet.Visible = false;
                 labelTotal.Visible = false;
                 Virgule.Enabled = true;
-                COmpte_Crediter.Visible = false;
-                COmpte_Crediter_label.Visible = false;
-                ValueAsciitextBox.Text = "\r\n\tVEUILLEZ ENTRER VOTRE NUMERO DE COMPTE !!!\r\n\r\n";
+                Compte_Crediter.Visible = false;
+                Compte_Crediter_box.Visible = false;
+                EcranTextBox.Text = "\r\n\tVEUILLEZ ENTRER VOTRE NUMERO DE COMPTE !!!\r\n\r\n";
                 active_bouton();
             }
         }
@@ -942,7 +942,7 @@ namespace SCardTK
 			
 			if(ResponseAPDUNoSpace.EndsWith("9000"))
 			{
-				ValueAsciitextBox.Text=ValueAsciitextBox.Text+"\r\nPIN OK ...\r\n";
+				EcranTextBox.Text=EcranTextBox.Text+"\r\nPIN OK ...\r\n";
 			
 				Step=1;
 				buttonConvAscii.Enabled=true;
@@ -954,8 +954,8 @@ namespace SCardTK
 			
 			else
 			{
-				ValueAsciitextBox.Text=ValueAsciitextBox.Text+"\r\nINCORRECT PIN ...\r\n";
-				ValueAsciitextBox.Text=ValueAsciitextBox.Text+"ENTER PIN ...\r\n";
+				EcranTextBox.Text=EcranTextBox.Text+"\r\nINCORRECT PIN ...\r\n";
+				EcranTextBox.Text=EcranTextBox.Text+"ENTER PIN ...\r\n";
 				Code_Pin=""; //Reinitialize Code PIN
 				
 				//Count the number of transaction to try pin

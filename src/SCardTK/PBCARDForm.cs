@@ -429,8 +429,8 @@ namespace SCardTK
         private System.Windows.Forms.Label labelP1;
         private System.Windows.Forms.Label labelTag;
         private System.Windows.Forms.Label labelLen;
-        private System.Windows.Forms.Label COmpte_Crediter;
-        private System.Windows.Forms.TextBox COmpte_Crediter_label;
+        private System.Windows.Forms.Label Compte_Crediter;
+        private System.Windows.Forms.TextBox Compte_Crediter_box;
         private System.Windows.Forms.DataGridView dataGrid_base;
         private System.Windows.Forms.DataGridView dataGrid_base_charge;
         private System.Windows.Forms.Label labelTotal;
@@ -456,7 +456,7 @@ namespace SCardTK
         private System.Windows.Forms.Label Octet3_TVR;
         private System.Windows.Forms.Label Octet4_TVR;
         private System.Windows.Forms.Label Octet5_TVR;
-        private System.Windows.Forms.TextBox LentextBox;
+        private System.Windows.Forms.TextBox CompteTextBox;
         private System.Windows.Forms.TextBox Total_billet;
         private System.Windows.Forms.TextBox buttonStepByStep;
         private System.Windows.Forms.TextBox buttonStepByStepNow;
@@ -629,7 +629,7 @@ namespace SCardTK
         private System.Windows.Forms.Label Stop3;
         private System.Windows.Forms.Label Stop4;
         private System.Windows.Forms.Label Stop5;
-        private System.Windows.Forms.TextBox ValueAsciitextBox;
+        private System.Windows.Forms.TextBox EcranTextBox;
         private System.Windows.Forms.TextBox ValueFirst_Generate;
         private System.Windows.Forms.TextBox Value2_Generate;
         private System.Windows.Forms.TextBox Value_Server;

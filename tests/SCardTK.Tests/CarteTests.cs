@@ -108,7 +108,7 @@ namespace SCardTK.Tests
                 Montant_et_pin(w);
                 Assert.Equal("1250", w.tag_montant);
                 Assert.Contains("SEND : 00 20 00 80 08 24 92 32 FF FF FF FF FF", Log(w));
-                Assert.Contains("PIN OK", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Contains("PIN OK", Ui.Text(w, "EcranTextBox"));
                 Assert.True(Ui.Get<Button>(w, "buttonConvAscii").Enabled);
             });
         }
@@ -164,12 +164,12 @@ namespace SCardTK.Tests
                 Assert.Contains("RECEIVED :  63 C2", Log(w));
                 Assert.Contains("SEND : 80 CA 9F 17 04", Log(w));
                 Assert.Contains("RECEIVED :  9F 17 01 02 90 00", Log(w));
-                Assert.Contains("INCORRECT PIN ...\r\nENTER PIN ...", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Contains("INCORRECT PIN ...\r\nENTER PIN ...", Ui.Text(w, "EcranTextBox"));
                 Assert.False(Ui.Get<Button>(w, "buttonConvAscii").Enabled);
                 Pin(w, "1111");
                 Assert.Contains("RECEIVED :  63 C1", Log(w));
                 Pin(w, "9232");
-                Assert.Contains("PIN OK", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Contains("PIN OK", Ui.Text(w, "EcranTextBox"));
             });
         }
 
@@ -182,9 +182,9 @@ namespace SCardTK.Tests
                 Ui.Click(w, "buttonConnect");
                 Pin(w, "9232");
                 Assert.Contains("RECEIVED :  63 C2", Log(w));
-                Assert.Contains("INCORRECT PIN", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Contains("INCORRECT PIN", Ui.Text(w, "EcranTextBox"));
                 Pin(w, "4321");
-                Assert.Contains("PIN OK", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Contains("PIN OK", Ui.Text(w, "EcranTextBox"));
             });
         }
 

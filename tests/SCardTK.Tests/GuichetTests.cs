@@ -37,7 +37,7 @@ namespace SCardTK.Tests
                 Assert.True(Ui.Get<Button>(w, "buttonDepot").Visible);
                 Assert.True(Ui.Get<Button>(w, "buttonRetrait").Visible);
                 Assert.True(Ui.Get<Button>(w, "buttonVirement").Visible);
-                Assert.Contains("CHOISISSEZ UNE OPERATION", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Contains("CHOISISSEZ UNE OPERATION", Ui.Text(w, "EcranTextBox"));
             });
         }
 
@@ -71,7 +71,7 @@ namespace SCardTK.Tests
                     Compte(w);
                     Ui.Click(w, "buttonVirement");
                     Taper(w, "5678");
-                    Assert.Equal("5678", Ui.Text(w, "COmpte_Crediter_label"));
+                    Assert.Equal("5678", Ui.Text(w, "Compte_Crediter_box"));
                     Ui.Click(w, "ToucheValid");
                     Assert.Contains("OPERATION DE VIREMENT", Ui.Text(w, "TicketTextBox"));
                     Assert.Contains("COMPTE A CREDITER : 5678\r", Ui.Text(w, "TicketTextBox"));
@@ -90,7 +90,7 @@ namespace SCardTK.Tests
                 Ui.Click(w, "buttonRetrait");
                 Assert.Contains("A venir", Ui.Seen[Ui.Seen.Count - 1]);
                 Taper(w, "25Z");
-                Assert.Equal("25000", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Equal("25000", Ui.Text(w, "EcranTextBox"));
                 Ui.Click(w, "ToucheValid");
                 Assert.Contains("OPERATION DE RETRAIT", Ui.Text(w, "TicketTextBox"));
                 Assert.Contains("MONTANT : 25000 FCFA", Ui.Text(w, "TicketTextBox"));
@@ -118,8 +118,8 @@ namespace SCardTK.Tests
                 Assert.Contains("PrintPreviewDialog", Ui.Seen[vus + 1]);
                 Assert.Contains(ticket, File.ReadAllText("Fichier_Transactions.txt"));
                 Assert.Equal("NEUTRE", w.Choix_transaction);
-                Assert.Equal("", Ui.Text(w, "LentextBox"));
-                Assert.Contains("VEUILLEZ ENTRER VOTRE NUMERO DE COMPTE", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Equal("", Ui.Text(w, "CompteTextBox"));
+                Assert.Contains("VEUILLEZ ENTRER VOTRE NUMERO DE COMPTE", Ui.Text(w, "EcranTextBox"));
             });
         }
 
@@ -130,9 +130,9 @@ namespace SCardTK.Tests
             {
                 Taper(w, "123");
                 Ui.Click(w, "ToucheValid");
-                Assert.Equal("", Ui.Text(w, "LentextBox"));
+                Assert.Equal("", Ui.Text(w, "CompteTextBox"));
                 Assert.False(Ui.Get<Button>(w, "buttonDepot").Visible);
-                Assert.Contains("VEUILLEZ ENTRER VOTRE NUMERO DE COMPTE", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Contains("VEUILLEZ ENTRER VOTRE NUMERO DE COMPTE", Ui.Text(w, "EcranTextBox"));
             });
         }
 
@@ -142,15 +142,15 @@ namespace SCardTK.Tests
             Guichet(w =>
             {
                 w.Choix_transaction = "RETRAIT";
-                Ui.Get<TextBox>(w, "ValueAsciitextBox").Clear();
+                Ui.Get<TextBox>(w, "EcranTextBox").Clear();
                 Taper(w, "123456789");
-                Assert.Equal("1234567", Ui.Text(w, "ValueAsciitextBox"));
-                Ui.Get<TextBox>(w, "ValueAsciitextBox").Clear();
+                Assert.Equal("1234567", Ui.Text(w, "EcranTextBox"));
+                Ui.Get<TextBox>(w, "EcranTextBox").Clear();
                 Taper(w, "5,");
-                Assert.Equal("5 000 000", Ui.Text(w, "ValueAsciitextBox"));
-                Ui.Get<TextBox>(w, "ValueAsciitextBox").Clear();
+                Assert.Equal("5 000 000", Ui.Text(w, "EcranTextBox"));
+                Ui.Get<TextBox>(w, "EcranTextBox").Clear();
                 Taper(w, "Z12345Z");
-                Assert.Equal("12345", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Equal("12345", Ui.Text(w, "EcranTextBox"));
             });
         }
 
@@ -161,16 +161,16 @@ namespace SCardTK.Tests
             {
                 Taper(w, "123");
                 Ui.Click(w, "ToucheCorrige");
-                Assert.Equal("12", Ui.Text(w, "LentextBox"));
-                Assert.EndsWith("12", Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Equal("12", Ui.Text(w, "CompteTextBox"));
+                Assert.EndsWith("12", Ui.Text(w, "EcranTextBox"));
                 Taper(w, "34");
                 Ui.Click(w, "ToucheValid");
                 Ui.Click(w, "buttonVirement");
-                string ecran = Ui.Text(w, "ValueAsciitextBox");
+                string ecran = Ui.Text(w, "EcranTextBox");
                 Taper(w, "77");
                 Ui.Click(w, "ToucheCorrige");
-                Assert.Equal("7", Ui.Text(w, "COmpte_Crediter_label"));
-                Assert.Equal(ecran, Ui.Text(w, "ValueAsciitextBox"));
+                Assert.Equal("7", Ui.Text(w, "Compte_Crediter_box"));
+                Assert.Equal(ecran, Ui.Text(w, "EcranTextBox"));
             });
         }
     }
