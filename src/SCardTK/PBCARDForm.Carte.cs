@@ -150,8 +150,8 @@ namespace SCardTK
 				Cdol1_Temp = Cdol1_Temp.Replace("2013", "20 13");
 			}
 			
-			buttonStepByStepNow.Text = "    FIRST GENERATE AC  ";
-			buttonStepByStep.Text = "    2nd GENERATE AC  ";
+			StepNowTextBox.Text = "    FIRST GENERATE AC  ";
+			StepNextTextBox.Text = "    2nd GENERATE AC  ";
 
 			
             // If type_cryp matches none of the three constants, ValueFirst_Generate keeps its
@@ -1122,7 +1122,7 @@ namespace SCardTK
 		/// Carries out the step that the step boxes name: the first GENERATE AC with the
 		/// cryptogram chosen, then the second one and the receipt.
 		/// </summary>
-		private void buttonConvAscii_Click(object sender, EventArgs e)
+		private void buttonStep_Click(object sender, EventArgs e)
 		{
 			if (Step == 1)
 			{
@@ -1137,10 +1137,10 @@ namespace SCardTK
 			{
 				Found_Cdol2();
 				Affiche_Ticket(comboBox_SecondGenerate.Text == "TC" ? TICKET_CHOICE_APPROUVED : 0);
-				buttonStepByStepNow.Text = "    2nd GENERATE AC  ";
-				buttonStepByStep.Text = "    TICKET  ";
+				StepNowTextBox.Text = "    2nd GENERATE AC  ";
+				StepNextTextBox.Text = "    TICKET  ";
 				Step = 3;
-				buttonConvAscii.Enabled = false;
+				buttonStep.Enabled = false;
 			}
 		}
 

@@ -59,10 +59,10 @@ namespace SCardTK
             this.buttonConnect = new Button();
             this.buttonDisco = new Button();
             this.labelStepNow = new Label();
-            this.buttonStepByStepNow = new TextBox();
+            this.StepNowTextBox = new TextBox();
             this.labelStepNext = new Label();
-            this.buttonStepByStep = new TextBox();
-            this.buttonConvAscii = new Button();
+            this.StepNextTextBox = new TextBox();
+            this.buttonStep = new Button();
             this.ResultTextBox = new RichTextBox();
             this.tabControlApdu = new TabControl();
             this.tabPage2 = new TabPage();
@@ -382,24 +382,24 @@ namespace SCardTK
             this.labelStepNow.Name = "labelStepNow";
             this.labelStepNow.Size = new Size(110, 20);
             this.labelStepNow.Text = "ETAPE FAITE";
-            this.buttonStepByStepNow.Location = new Point(165, 60);
-            this.buttonStepByStepNow.Name = "buttonStepByStepNow";
-            this.buttonStepByStepNow.ReadOnly = true;
-            this.buttonStepByStepNow.Size = new Size(240, 20);
+            this.StepNowTextBox.Location = new Point(165, 60);
+            this.StepNowTextBox.Name = "StepNowTextBox";
+            this.StepNowTextBox.ReadOnly = true;
+            this.StepNowTextBox.Size = new Size(240, 20);
             this.labelStepNext.Location = new Point(420, 63);
             this.labelStepNext.Name = "labelStepNext";
             this.labelStepNext.Size = new Size(110, 20);
             this.labelStepNext.Text = "ETAPE SUIVANTE";
-            this.buttonStepByStep.Location = new Point(535, 60);
-            this.buttonStepByStep.Name = "buttonStepByStep";
-            this.buttonStepByStep.ReadOnly = true;
-            this.buttonStepByStep.Size = new Size(240, 20);
-            this.buttonConvAscii.Enabled = false;
-            this.buttonConvAscii.Location = new Point(535, 88);
-            this.buttonConvAscii.Name = "buttonConvAscii";
-            this.buttonConvAscii.Size = new Size(240, 32);
-            this.buttonConvAscii.Text = "EXECUTER L'ETAPE";
-            this.buttonConvAscii.Click += new EventHandler(this.buttonConvAscii_Click);
+            this.StepNextTextBox.Location = new Point(535, 60);
+            this.StepNextTextBox.Name = "StepNextTextBox";
+            this.StepNextTextBox.ReadOnly = true;
+            this.StepNextTextBox.Size = new Size(240, 20);
+            this.buttonStep.Enabled = false;
+            this.buttonStep.Location = new Point(535, 88);
+            this.buttonStep.Name = "buttonStep";
+            this.buttonStep.Size = new Size(240, 32);
+            this.buttonStep.Text = "EXECUTER L'ETAPE";
+            this.buttonStep.Click += new EventHandler(this.buttonStep_Click);
             // 
             // tabControlApdu (index 4 must stay the GENERATE AC page)
             // 
@@ -431,8 +431,8 @@ namespace SCardTK
             this.ResultTextBox.ReadOnly = true;
             this.ResultTextBox.Size = new Size(520, 255);
             this.tabPageCarte.Controls.AddRange(new Control[] {
-                this.buttonConnect, this.buttonDisco, this.labelStepNow, this.buttonStepByStepNow,
-                this.labelStepNext, this.buttonStepByStep, this.buttonConvAscii, this.tabControlApdu, this.ResultTextBox });
+                this.buttonConnect, this.buttonDisco, this.labelStepNow, this.StepNowTextBox,
+                this.labelStepNext, this.StepNextTextBox, this.buttonStep, this.tabControlApdu, this.ResultTextBox });
 
             // ----- tabPage2 "TVR": one column of 8 bits per byte, bit 8 on top -----
             CheckBox[] tvr = {

@@ -945,10 +945,10 @@ namespace SCardTK
 				EcranTextBox.Text=EcranTextBox.Text+"\r\nPIN OK ...\r\n";
 			
 				Step=1;
-				buttonConvAscii.Enabled=true;
+				buttonStep.Enabled=true;
               
-				buttonStepByStepNow.Text="    VERIFY   ";
-				buttonStepByStep.Text="    FIRST GENERATE AC   ";
+				StepNowTextBox.Text="    VERIFY   ";
+				StepNextTextBox.Text="    FIRST GENERATE AC   ";
 
 			}
 			

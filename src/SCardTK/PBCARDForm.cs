@@ -62,7 +62,7 @@ namespace SCardTK
         private System.Windows.Forms.Button butClear;
         private System.Windows.Forms.TextBox RawApduTextBox;
         private System.Windows.Forms.Button buttonRun;
-        private System.Windows.Forms.Button buttonConvAscii;
+        private System.Windows.Forms.Button buttonStep;
         private System.Windows.Forms.RichTextBox ResultTextBox;
         private System.Windows.Forms.SplitContainer splitContainer4;
         private System.Windows.Forms.Button buttonClearHisto;
@@ -458,8 +458,8 @@ namespace SCardTK
         private System.Windows.Forms.Label Octet5_TVR;
         private System.Windows.Forms.TextBox CompteTextBox;
         private System.Windows.Forms.TextBox Total_billet;
-        private System.Windows.Forms.TextBox buttonStepByStep;
-        private System.Windows.Forms.TextBox buttonStepByStepNow;
+        private System.Windows.Forms.TextBox StepNextTextBox;
+        private System.Windows.Forms.TextBox StepNowTextBox;
         private System.Windows.Forms.TextBox TicketTextBox;
         /// <summary>
         /// Five description boxes, matching the five CVM/Cond pairs and the five Stop labels, so

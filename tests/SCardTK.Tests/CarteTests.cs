@@ -109,7 +109,7 @@ namespace SCardTK.Tests
                 Assert.Equal("1250", w.tag_montant);
                 Assert.Contains("SEND : 00 20 00 80 08 24 92 32 FF FF FF FF FF", Log(w));
                 Assert.Contains("PIN OK", Ui.Text(w, "EcranTextBox"));
-                Assert.True(Ui.Get<Button>(w, "buttonConvAscii").Enabled);
+                Assert.True(Ui.Get<Button>(w, "buttonStep").Enabled);
             });
         }
 
@@ -119,14 +119,14 @@ namespace SCardTK.Tests
             Carte(w =>
             {
                 Montant_et_pin(w);
-                Ui.Click(w, "buttonConvAscii");
+                Ui.Click(w, "buttonStep");
                 Assert.Equal(4, Ui.Get<TabControl>(w, "tabControlApdu").SelectedIndex);
                 // CDOL1: amount, other amount, country, TVR (CVM bit set by the read), currency,
                 // date YY MM DD, type, unpredictable number: 29 bytes.
                 string date = DateTime.Now.ToString("yy MM dd");
                 Assert.EndsWith("ARQC\r\n80 AE 80 00 1D 00 00 00 00 12 50 00 00 00 00 12 50 02 50 00 00 80 00 00 09 78 " + date + " 00 00 00 00 00 ",
                     Regex.Replace(Ui.Text(w, "ValueFirst_Generate"), " +", " "));
-                Ui.Click(w, "buttonConvAscii");
+                Ui.Click(w, "buttonStep");
                 Assert.Contains("SEND : 80 AE 40 00 1F 00 00 00 00 00 12 50 00 00 00 00 12 50 02 50 00 00 80 00 00 09 78 " + date + " 00 00 00 00 00\n",
                     Regex.Replace(Log(w), " +", " "));
                 string ticket = Ui.Text(w, "TicketTextBox");
@@ -134,7 +134,7 @@ namespace SCardTK.Tests
                 Assert.Contains("Carte : xxxxx012345xxxxx", ticket);
                 Assert.Contains("Montant : 1250 FCFA", ticket);
                 Assert.Contains("Application : CB TEST", ticket);
-                Assert.False(Ui.Get<Button>(w, "buttonConvAscii").Enabled);
+                Assert.False(Ui.Get<Button>(w, "buttonStep").Enabled);
             });
         }
 
@@ -145,10 +145,10 @@ namespace SCardTK.Tests
             {
                 Montant_et_pin(w);
                 Ui.Get<ComboBox>(w, "comboBox_firstGenerate").SelectedItem = "TC";
-                Ui.Click(w, "buttonConvAscii");
+                Ui.Click(w, "buttonStep");
                 Assert.Contains("TC\r\n80 AE", Ui.Text(w, "ValueFirst_Generate"));
                 Ui.Get<ComboBox>(w, "comboBox_SecondGenerate").SelectedItem = "AAC";
-                Ui.Click(w, "buttonConvAscii");
+                Ui.Click(w, "buttonStep");
                 Assert.Contains("TRANSACTION REFUSEE", Ui.Text(w, "TicketTextBox"));
                 Assert.DoesNotContain("ACCEPTEE", Ui.Text(w, "TicketTextBox"));
             });
@@ -165,7 +165,7 @@ namespace SCardTK.Tests
                 Assert.Contains("SEND : 80 CA 9F 17 04", Log(w));
                 Assert.Contains("RECEIVED :  9F 17 01 02 90 00", Log(w));
                 Assert.Contains("INCORRECT PIN ...\r\nENTER PIN ...", Ui.Text(w, "EcranTextBox"));
-                Assert.False(Ui.Get<Button>(w, "buttonConvAscii").Enabled);
+                Assert.False(Ui.Get<Button>(w, "buttonStep").Enabled);
                 Pin(w, "1111");
                 Assert.Contains("RECEIVED :  63 C1", Log(w));
                 Pin(w, "9232");
