@@ -76,7 +76,7 @@ namespace SCardTK
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Choose a reader";
             this.TopMost = true;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ReaderconfigForm_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ConfigReaderForm_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -95,7 +95,7 @@ namespace SCardTK
             catch (Exception) { }
         }
 
-        private void ReaderconfigForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void ConfigReaderForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (DialogResult != DialogResult.OK && canClose)
             {

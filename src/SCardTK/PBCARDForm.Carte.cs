@@ -117,7 +117,7 @@ namespace SCardTK
 			if (Cdol1.Contains("9A"))
 			{
 				// The transaction date as three bytes, YY MM DD.
-				Cdol1_Temp += date1.ToString("yy MM dd ", CultureInfo.InvariantCulture);
+				Cdol1_Temp += date_transaction.ToString("yy MM dd ", CultureInfo.InvariantCulture);
 			}
 			
 			if (Cdol1.Contains("9C"))
@@ -285,7 +285,7 @@ namespace SCardTK
 			
 			if (Cdol2.Contains("9A"))
 			{
-				Cdol2_Temp += date1.ToString("yy MM dd ", CultureInfo.InvariantCulture) ;
+				Cdol2_Temp += date_transaction.ToString("yy MM dd ", CultureInfo.InvariantCulture) ;
 			}
 			
 			if (Cdol2.Contains("9C"))
@@ -1085,7 +1085,7 @@ namespace SCardTK
 			Remplissage_Iac_Denial();
 			Remplissage_Iac_Online();
 			Remplissage_CVM_list();
-			date1 = DateTime.Now;
+			date_transaction = DateTime.Now;
 
 			// The keypad types the amount; the PIN comes from the keyboard (PBCARDForm_KeyPress).
 			Choix_transaction = "PAIEMENT";

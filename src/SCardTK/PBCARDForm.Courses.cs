@@ -169,47 +169,47 @@ namespace SCardTK
             // box items and the CATEGORIE values written by the click handlers.
             if (affiche_cat.SelectedItem.ToString() == "VIANDE")
             {
-                this.select_matiere_qcm_combobox = 1;
+                this.choix_categorie = 1;
             }
             if (affiche_cat.SelectedItem.ToString() == "FRUITS_LEGUMES")
             {
-                this.select_matiere_qcm_combobox = 2;
+                this.choix_categorie = 2;
             }
             if (affiche_cat.SelectedItem.ToString() == "DIVERS")
             {
-                this.select_matiere_qcm_combobox = 3;
+                this.choix_categorie = 3;
             }
             if (affiche_cat.SelectedItem.ToString() == "PATES_RIZ")
             {
-                this.select_matiere_qcm_combobox = 4;
+                this.choix_categorie = 4;
             }
             if (affiche_cat.SelectedItem.ToString() == "HUILES_VINAIGRE")
             {
-                this.select_matiere_qcm_combobox = 5;
+                this.choix_categorie = 5;
             }
             if (affiche_cat.SelectedItem.ToString() == "TOUS LES ARTICLES")
             {
-                this.select_matiere_qcm_combobox = 6;
+                this.choix_categorie = 6;
             }
             if (affiche_cat.SelectedItem.ToString() == "ENTRETIEN_HYGIENE")
             {
-                this.select_matiere_qcm_combobox = 7;
+                this.choix_categorie = 7;
             }
             if (affiche_cat.SelectedItem.ToString() == "SURGELES")
             {
-                this.select_matiere_qcm_combobox = 8;
+                this.choix_categorie = 8;
             }
             if (affiche_cat.SelectedItem.ToString() == "BOISSONS")
             {
-                this.select_matiere_qcm_combobox = 9;
+                this.choix_categorie = 9;
             }
             if (affiche_cat.SelectedItem.ToString() == "PAINS_VIENNOISERIES")
             {
-                this.select_matiere_qcm_combobox = 10;
+                this.choix_categorie = 10;
             }
             if (affiche_cat.SelectedItem.ToString() == "FROMAGES_YAOURT")
             {
-                this.select_matiere_qcm_combobox = 11;
+                this.choix_categorie = 11;
             }
             // The grid is reloaded from the selected text itself, not from the number chosen
             // above.

@@ -463,7 +463,7 @@ namespace SCardTK
 		        	// The invariant culture keeps this text the same whatever the machine's
 		        	// regional settings are.
 		        	approuved_command_txt = approuved_command_txt.Replace("DATE",
-		        	                                                      date1.ToString(CultureInfo.InvariantCulture));
+		        	                                                      date_transaction.ToString(CultureInfo.InvariantCulture));
 		        }
 		        if(approuved_command_txt.Contains("ENSEIGNE"))
 		        {
@@ -512,7 +512,7 @@ namespace SCardTK
 		        if(denied_command_txt.Contains("DATE"))
 		        {
 		        	denied_command_txt = denied_command_txt.Replace("DATE",
-		        	                                                date1.ToString(CultureInfo.InvariantCulture));
+		        	                                                date_transaction.ToString(CultureInfo.InvariantCulture));
 		        }
 		        if(denied_command_txt.Contains("ENSEIGNE"))
 		        {

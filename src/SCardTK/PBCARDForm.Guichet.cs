@@ -127,7 +127,7 @@ namespace SCardTK
         f2.Dispose();
         // RETRAIT mode: the keypad types the amount, and OK writes the withdrawal ticket.
         Choix_transaction = "RETRAIT";
-        code = RandomNumber(0, 9);
+        numero_ticket = RandomNumber(0, 9);
         EcranTextBox.Clear();
         active_bouton();
 	}
@@ -137,7 +137,7 @@ namespace SCardTK
 	{
         // The notes are counted with the Add_/Del_ buttons; OK writes the deposit ticket.
         Choix_transaction = "DEPOT";
-        code = RandomNumber(0, 9);
+        numero_ticket = RandomNumber(0, 9);
         Fonction_depot();
         Total_billet.Visible = true;
         labelTotal.Visible = true;
@@ -152,7 +152,7 @@ namespace SCardTK
 	{
         // The digits now go to the account to credit; OK writes the transfer ticket.
         Choix_transaction = "Virement";
-        code = RandomNumber(0, 9);
+        numero_ticket = RandomNumber(0, 9);
         Compte_Crediter_box.Clear();
         Compte_Crediter.Visible = true;
         Compte_Crediter_box.Visible = true;
@@ -430,8 +430,8 @@ void ToucheOk_Click(object sender, EventArgs e)
 {   
         // The file is read relative to the working directory on every press. If it is missing,
         // ReadAllText throws, and nothing in this handler catches it.
-        string Choix1 = File.ReadAllText("Nom_etablissement.txt");
-        Choix1 = "\r\n" + Choix1 + "\r\n";
+        string etablissement = File.ReadAllText("Nom_etablissement.txt");
+        etablissement = "\r\n" + etablissement + "\r\n";
       DateTime dt=DateTime.Now;
 
             // At least 4 characters of account number are needed. Anything shorter clears the
@@ -466,9 +466,9 @@ void ToucheOk_Click(object sender, EventArgs e)
 
         else  if (Choix_transaction.CompareTo("Virement") == 0)
               {
-            // code must hold at least 10 characters, or Substring throws
+            // numero_ticket must hold at least 10 characters, or Substring throws
             // ArgumentOutOfRangeException; the same holds for the DEPOT and RETRAIT tickets.
-            TicketTextBox.Text=Choix1+"\r\n\r\n NUMERO DE TICKET : "+ code.Substring(0,10) +"\r\n=============================\r\nOPERATION DE "
+            TicketTextBox.Text=etablissement+"\r\n\r\n NUMERO DE TICKET : "+ numero_ticket.Substring(0,10) +"\r\n=============================\r\nOPERATION DE "
                  + Choix_transaction.ToUpper()+ "\r\n\r\nDATE DE " +Choix_transaction.ToUpper()+ ": "
                  + dt.ToString(CultureInfo.InvariantCulture)+  "\r\n\r\nN° COMPTE : " + CompteTextBox.Text +"\r\n\r\nCOMPTE A CREDITER : "+ Compte_Crediter_box.Text  +
                     "\r\n\r\n============================\r\nMERCI DE VOTRE VISITE ET A BIENTOT ...";
@@ -507,7 +507,7 @@ void ToucheOk_Click(object sender, EventArgs e)
                             + "TOTAL DEPOT =  "+ Total_billet.Text +"  FCFA\r\n";
 
 
-            TicketTextBox.Text= Choix1+"\r\n\r\n NUMERO DE TICKET : "+ code.Substring(0,10) +"\r\n=============================\r\nOPERATION DE " +Choix_transaction+
+            TicketTextBox.Text= etablissement+"\r\n\r\n NUMERO DE TICKET : "+ numero_ticket.Substring(0,10) +"\r\n=============================\r\nOPERATION DE " +Choix_transaction+
                        "\r\n\r\nDATE DE " +Choix_transaction+ ": " + dt.ToString(CultureInfo.InvariantCulture)+
                         "\r\n\r\nN° COMPTE : " + CompteTextBox.Text +"\r\n"+ somm +
                         "\r\n============================\r\nMERCI DE VOTRE VISITE ET A BIENTOT ...";
@@ -533,7 +533,7 @@ void ToucheOk_Click(object sender, EventArgs e)
                                       EcranTextBox.Font= new Font("Bodonit", 13, FontStyle.Bold);
             						
 					                  TicketTextBox.Font= new Font("Bodonit", 12, FontStyle.Regular);
-							TicketTextBox.Text=Choix1+"\r\n\r\n NUMERO DE TICKET : "+ code.Substring(0,10) +"\r\n=============================\r\nOPERATION DE " +Choix_transaction+
+							TicketTextBox.Text=etablissement+"\r\n\r\n NUMERO DE TICKET : "+ numero_ticket.Substring(0,10) +"\r\n=============================\r\nOPERATION DE " +Choix_transaction+
 						    "\r\n\r\nDATE DE " +Choix_transaction+ ": " 
           					+ dt.ToString(CultureInfo.InvariantCulture)+"\r\n\r\nN° COMPTE : " + CompteTextBox.Text+"\r\n"+EcranTextBox.Text+
                             "\r\n============================\r\nMERCI DE VOTRE VISITE ET A BIENTOT ...";

@@ -516,14 +516,14 @@ namespace SCardTK
 		string RandomNumber(int min, int max)  
         {  
             string random_number="";
-            int rinom;  
-            RandomNumberGenerator random_nomber=RandomNumberGenerator.Create();   // instance of crypto random class  
+            int valeur;  
+            RandomNumberGenerator generateur=RandomNumberGenerator.Create();   // instance of crypto random class  
             byte[] random_bytes=new byte[4];
             for (int i=0; i<=9;i++)  
             {                    
-                random_nomber.GetBytes(random_bytes);
-                rinom=BitConverter.ToInt32(random_bytes,0) & int.MaxValue; 
-                random_number+=rinom.ToString();  
+                generateur.GetBytes(random_bytes);
+                valeur=BitConverter.ToInt32(random_bytes,0) & int.MaxValue; 
+                random_number+=valeur.ToString();  
             }  
             return random_number;  
         }  

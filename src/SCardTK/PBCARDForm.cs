@@ -833,9 +833,9 @@ namespace SCardTK
         /// <summary>
         /// The ticket number drawn by RandomNumber; the tickets print its first 10 characters.
         /// </summary>
-        public string code;
+        public string numero_ticket;
         public int choix_de_recherche;
-        public int select_matiere_qcm_combobox;
+        public int choix_categorie;
         public int increment;
         public int Step;
         public int Pin_Counter;
@@ -848,7 +848,7 @@ namespace SCardTK
         public string Cdol1_Temp;
         public string Cdol2_Temp;
         public string CVM_Descript;
-        public DateTime date1;
+        public DateTime date_transaction;
         public const int ARQC_Crypto = 1;
         public const int AAC_Crypto = 2;
         public const int TC_Crypto = 3;
