@@ -24,7 +24,7 @@ namespace SCardTK
         /// <summary>
         /// Deletes the products whose rows are checked in the grid, after confirmation, then refreshes the list.
         /// </summary>
-        private void Modifier_resident(object sender, System.EventArgs e)
+        private void Supprimer_articles(object sender, System.EventArgs e)
         {
             // Counts the checked rows; the total decides which of the two messages is shown after
             // the loop.
@@ -100,15 +100,15 @@ namespace SCardTK
         #endregion
 
         #region Calcul QTTE * Prix
-        public void Mail_box_Click_choix(object sender, System.EventArgs e)
+        public void Total_box_Click(object sender, System.EventArgs e)
         {
             // Runs only when both boxes hold numbers; other text leaves the total as it is.
-            if ((Profession_box.Text != "") && (PreNom_box.Text != "") && decimal.TryParse(Profession_box.Text, out decimal quantite) && decimal.TryParse(PreNom_box.Text, out decimal prix))
+            if ((Quantite_box.Text != "") && (PreNom_box.Text != "") && decimal.TryParse(Quantite_box.Text, out decimal quantite) && decimal.TryParse(PreNom_box.Text, out decimal prix))
             {
                 // Quantity times unit price, for example 3 * 2.50 = 7.50; decimal keeps the cents
                 // exact.
                 decimal my_somme = quantite * prix;
-                Mail_box.Text = my_somme.ToString();
+                Total_box.Text = my_somme.ToString();
             }
         }
         #endregion
@@ -155,7 +155,7 @@ namespace SCardTK
             form1.Controls.Add(MyDatetime1);
             form1.ShowDialog();
             // The text box receives the date picked in the dialog, once it is closed.
-            Emplacement_parking_box.Text = MyDatetime1.Value.ToString();
+            Date_entree_box.Text = MyDatetime1.Value.ToString();
         }
         #endregion 
 
@@ -684,11 +684,11 @@ namespace SCardTK
                                 telephone_box.Clear();
                                 Nom_box.Clear();
                                 PreNom_box.Clear();
-                                Batiment_box.Clear();
-                                Emplacement_parking_box.Clear();
+                                Rangement_box.Clear();
+                                Date_entree_box.Clear();
                                 telephone_box.Clear();
-                                Mail_box.Clear();
-                                Profession_box.Clear();
+                                Total_box.Clear();
+                                Quantite_box.Clear();
 
                                 Remarques_box.Clear();
                                 Date_sortie_box.Clear();
@@ -740,11 +740,11 @@ namespace SCardTK
                         telephone_box.Clear();
                         Nom_box.Clear();
                         PreNom_box.Clear();
-                        Batiment_box.Clear();
-                        Emplacement_parking_box.Clear();
+                        Rangement_box.Clear();
+                        Date_entree_box.Clear();
                         telephone_box.Clear();
-                        Mail_box.Clear();
-                        Profession_box.Clear();
+                        Total_box.Clear();
+                        Quantite_box.Clear();
                     }
                     catch (OleDbException ex2)
                     {
@@ -784,7 +784,7 @@ namespace SCardTK
         /// Search state of the stock delete: shows the STOCK7 rows of the phone number, locks it
         /// and shows the delete button again.
         /// </summary>
-        private void Rech_Mod_Resident_Click(object sender, System.EventArgs e)
+        private void Rech_Suppression_Click(object sender, System.EventArgs e)
         {
             OleDbConnection MyConnection = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=.\\\\Base_de_donnee\\\\Mybase.mdb;Persist Security Info=False");
             try

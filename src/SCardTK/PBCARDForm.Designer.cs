@@ -88,7 +88,7 @@ namespace SCardTK
             this.labelCategorie = new Label();
             this.affiche_groupe = new TextBox();
             this.Ajout_Resident = new Button();
-            this.Mod_Resident = new Button();
+            this.Suppression_articles = new Button();
             this.affiche_cat = new ComboBox();
             this.dataGrid_base = new DataGridView();
             this.label_budget_mensuel = new Label();
@@ -102,10 +102,10 @@ namespace SCardTK
             this.labelRecherche = new Label();
             this.Choix_recherche = new ComboBox();
             this.Recherche_box = new TextBox();
-            this.Recherche_resident = new Button();
+            this.Recherche_stock = new Button();
             this.telephone_mod = new Label();
             this.telephone_box_mod = new TextBox();
-            this.Rech_Mod_Resident = new Button();
+            this.Rech_Suppression = new Button();
             this.Suppression_button = new Button();
             DataGridViewCheckBoxColumn checkBoxColumn = new DataGridViewCheckBoxColumn();
             this.menuStrip1.SuspendLayout();
@@ -710,14 +710,14 @@ namespace SCardTK
             this.tabPageCourses.Controls.Add(this.labelCategorie);
             this.tabPageCourses.Controls.Add(this.affiche_groupe);
             Label[] entryLabels = {
-                this.Nom = new Label(), this.PreNom = new Label(), this.Profession = new Label(), this.Mail = new Label(),
-                this.telephone = new Label(), this.Batiment = new Label(), this.Emplacement_parking = new Label(),
+                this.Nom = new Label(), this.PreNom = new Label(), this.Quantite = new Label(), this.Total = new Label(),
+                this.telephone = new Label(), this.Rangement = new Label(), this.Date_entree = new Label(),
                 this.Date_sortie = new Label(), this.ETAT_produit = new Label(), this.Remarques = new Label() };
             TextBox[] entryBoxes = {
-                this.Nom_box = new TextBox(), this.PreNom_box = new TextBox(), this.Profession_box = new TextBox(), this.Mail_box = new TextBox(),
-                this.telephone_box = new TextBox(), this.Batiment_box = new TextBox(), this.Emplacement_parking_box = new TextBox(),
+                this.Nom_box = new TextBox(), this.PreNom_box = new TextBox(), this.Quantite_box = new TextBox(), this.Total_box = new TextBox(),
+                this.telephone_box = new TextBox(), this.Rangement_box = new TextBox(), this.Date_entree_box = new TextBox(),
                 this.Date_sortie_box = new TextBox(), this.ETAT_produit_box = new TextBox(), this.Remarques_box = new TextBox() };
-            string[] entryNames = { "Nom", "PreNom", "Profession", "Mail", "telephone", "Batiment", "Emplacement_parking", "Date_sortie", "ETAT_produit", "Remarques" };
+            string[] entryNames = { "Nom", "PreNom", "Quantite", "Total", "telephone", "Rangement", "Date_entree", "Date_sortie", "ETAT_produit", "Remarques" };
             string[] entryTexts = { "PRODUIT", "PRIX UNITAIRE", "QUANTITE", "TOTAL (cliquer)", "TELEPHONE", "RANGEMENT", "DATE D'ENTREE", "DATE DE SORTIE", "ETAT", "REMARQUES" };
             int[] entryX = { 190, 370, 490, 590, 10, 140, 270, 390, 510, 610 };
             int[] entryWidth = { 170, 110, 90, 110, 120, 120, 110, 110, 90, 207 };
@@ -734,9 +734,9 @@ namespace SCardTK
                 this.tabPageCourses.Controls.Add(entryLabels[i]);
                 this.tabPageCourses.Controls.Add(entryBoxes[i]);
             }
-            this.Mail_box.ReadOnly = true;
-            this.Mail_box.Click += new EventHandler(this.Mail_box_Click_choix);
-            this.Emplacement_parking_box.Click += new EventHandler(this.fonction_calendrier);
+            this.Total_box.ReadOnly = true;
+            this.Total_box.Click += new EventHandler(this.Total_box_Click);
+            this.Date_entree_box.Click += new EventHandler(this.fonction_calendrier);
             this.Date_sortie_box.Click += new EventHandler(this.fonction_calendrier_sortie);
             // 
             // Ajout_Resident
@@ -758,13 +758,13 @@ namespace SCardTK
             this.affiche_cat.Size = new Size(220, 21);
             this.affiche_cat.SelectedIndexChanged += new EventHandler(this.affiche_cat_click);
             // 
-            // Mod_Resident
+            // Suppression_articles
             // 
-            this.Mod_Resident.Location = new Point(577, 201);
-            this.Mod_Resident.Name = "Mod_Resident";
-            this.Mod_Resident.Size = new Size(240, 28);
-            this.Mod_Resident.Text = "SUPPRIMER LES ARTICLES COCHES";
-            this.Mod_Resident.Click += new EventHandler(this.Modifier_resident);
+            this.Suppression_articles.Location = new Point(577, 201);
+            this.Suppression_articles.Name = "Suppression_articles";
+            this.Suppression_articles.Size = new Size(240, 28);
+            this.Suppression_articles.Text = "SUPPRIMER LES ARTICLES COCHES";
+            this.Suppression_articles.Click += new EventHandler(this.Supprimer_articles);
             // 
             // dataGrid_base
             // 
@@ -835,11 +835,11 @@ namespace SCardTK
             this.Recherche_box.Location = new Point(255, 680);
             this.Recherche_box.Name = "Recherche_box";
             this.Recherche_box.Size = new Size(200, 20);
-            this.Recherche_resident.Location = new Point(465, 677);
-            this.Recherche_resident.Name = "Recherche_resident";
-            this.Recherche_resident.Size = new Size(120, 26);
-            this.Recherche_resident.Text = "RECHERCHER";
-            this.Recherche_resident.Click += new EventHandler(this.recherche_personne_click);
+            this.Recherche_stock.Location = new Point(465, 677);
+            this.Recherche_stock.Name = "Recherche_stock";
+            this.Recherche_stock.Size = new Size(120, 26);
+            this.Recherche_stock.Text = "RECHERCHER";
+            this.Recherche_stock.Click += new EventHandler(this.recherche_stock_click);
             // 
             // stock delete by phone
             // 
@@ -850,17 +850,17 @@ namespace SCardTK
             this.telephone_box_mod.Location = new Point(95, 714);
             this.telephone_box_mod.Name = "telephone_box_mod";
             this.telephone_box_mod.Size = new Size(150, 20);
-            this.Rech_Mod_Resident.Location = new Point(255, 711);
-            this.Rech_Mod_Resident.Name = "Rech_Mod_Resident";
-            this.Rech_Mod_Resident.Size = new Size(110, 26);
-            this.Rech_Mod_Resident.Text = "CHERCHER";
-            this.Rech_Mod_Resident.Click += new EventHandler(this.Rech_Mod_Resident_Click);
+            this.Rech_Suppression.Location = new Point(255, 711);
+            this.Rech_Suppression.Name = "Rech_Suppression";
+            this.Rech_Suppression.Size = new Size(110, 26);
+            this.Rech_Suppression.Text = "CHERCHER";
+            this.Rech_Suppression.Click += new EventHandler(this.Rech_Suppression_Click);
             this.Suppression_button.Location = new Point(375, 711);
             this.Suppression_button.Name = "Suppression_button";
             this.Suppression_button.Size = new Size(110, 26);
             this.Suppression_button.Text = "SUPPRIMER";
             this.Suppression_button.Visible = false;
-            this.Suppression_button.Click += new EventHandler(this.Suppression_personne_click);
+            this.Suppression_button.Click += new EventHandler(this.Suppression_stock_click);
             // 
             // details of the found article: hidden, only the code hides and clears them
             // 
@@ -889,11 +889,11 @@ namespace SCardTK
                 this.tabPageCourses.Controls.Add(modBoxes[i]);
             }
             this.tabPageCourses.Controls.AddRange(new Control[] {
-                this.Ajout_Resident, this.affiche_cat, this.Mod_Resident, this.dataGrid_base,
+                this.Ajout_Resident, this.affiche_cat, this.Suppression_articles, this.dataGrid_base,
                 this.label_budget_mensuel, this.textbox_buget_mensuel, this.label_achat_mensuel, this.achat_mensuel,
                 this.label_montant_restant, this.textbox_montant_restant, this.buton_recette, this.dataGrid_base_charge,
-                this.labelRecherche, this.Choix_recherche, this.Recherche_box, this.Recherche_resident,
-                this.telephone_mod, this.telephone_box_mod, this.Rech_Mod_Resident, this.Suppression_button });
+                this.labelRecherche, this.Choix_recherche, this.Recherche_box, this.Recherche_stock,
+                this.telephone_mod, this.telephone_box_mod, this.Rech_Suppression, this.Suppression_button });
             // 
             // PBCARDForm
             // 

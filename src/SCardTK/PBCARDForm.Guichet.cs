@@ -580,7 +580,7 @@ void ToucheOk_Click(object sender, EventArgs e)
 	}
 
 
-void Suppression_personne_click(object sender, EventArgs e)
+void Suppression_stock_click(object sender, EventArgs e)
 	{
 	// When the database file is absent, the handler returns silently and asks no question.
 	if (File.Exists(@".\\Base_de_donnee\\Mybase.mdb"))
@@ -630,7 +630,7 @@ void Suppression_personne_click(object sender, EventArgs e)
             Profession_mod.Visible=false;
             Emplacement_parking_mod.Visible=false;
             Batiment_mod.Visible=false;
-            Rech_Mod_Resident.Visible=true;
+            Rech_Suppression.Visible=true;
             Suppression_button.Visible=false;
                  Nom_box_mod.Clear();
                 PreNom_box_mod.Clear();
@@ -659,7 +659,7 @@ void Suppression_personne_click(object sender, EventArgs e)
                 Profession_mod.Visible=false;
                 Emplacement_parking_mod.Visible=false;
                 Batiment_mod.Visible=false;
-                Rech_Mod_Resident.Visible=true;
+                Rech_Suppression.Visible=true;
                 Suppression_button.Visible=false;
                  Nom_box_mod.Clear();
                 PreNom_box_mod.Clear();
@@ -680,7 +680,7 @@ void Suppression_personne_click(object sender, EventArgs e)
 //############################################################################
 
 
-void recherche_personne_click(object sender, EventArgs e)
+void recherche_stock_click(object sender, EventArgs e)
 	{
 	if (File.Exists(@".\\Base_de_donnee\\Mybase.mdb"))
 	{

@@ -123,10 +123,10 @@ namespace SCardTK.Tests
         {
             Courses(null, w =>
             {
-                Ui.Get<TextBox>(w, "Profession_box").Text = "3";
+                Ui.Get<TextBox>(w, "Quantite_box").Text = "3";
                 Ui.Get<TextBox>(w, "PreNom_box").Text = "2,5";
-                Ui.Raise(Ui.Get<TextBox>(w, "Mail_box"), "OnClick", System.EventArgs.Empty);
-                Assert.Equal("7,5", Ui.Text(w, "Mail_box"));
+                Ui.Raise(Ui.Get<TextBox>(w, "Total_box"), "OnClick", System.EventArgs.Empty);
+                Assert.Equal("7,5", Ui.Text(w, "Total_box"));
             });
         }
 
@@ -151,7 +151,7 @@ namespace SCardTK.Tests
             {
                 Grille(w).Rows[1].Cells["checkBoxColumn"].Value = true;
                 Ui.Answer(Ui.Yes);
-                Ui.Click(w, "Mod_Resident");
+                Ui.Click(w, "Suppression_articles");
                 Assert.Equal("LES ARTICLES ONT ETE SUPPRIMES !!!", Dernier());
                 Assert.Equal(2, Grille(w).Rows.Count);
                 Assert.Equal("ARTICLE2", Grille(w).Rows[1].Cells["PRODUIT"].Value);
@@ -164,7 +164,7 @@ namespace SCardTK.Tests
             Courses(() => Articles(3), w =>
             {
                 Ui.Answer(Ui.Yes);
-                Ui.Click(w, "Mod_Resident");
+                Ui.Click(w, "Suppression_articles");
                 Assert.Equal("VEUILLEZ SELECTIONNER DES ARTICLES A SUPPRIMER !!!", Dernier());
                 Assert.Equal(3, Grille(w).Rows.Count);
             });
@@ -210,10 +210,10 @@ namespace SCardTK.Tests
             Courses(null, w =>
             {
                 int vus = Ui.Seen.Count;
-                Ui.Raise(Ui.Get<TextBox>(w, "Emplacement_parking_box"), "OnClick", System.EventArgs.Empty);
+                Ui.Raise(Ui.Get<TextBox>(w, "Date_entree_box"), "OnClick", System.EventArgs.Empty);
                 Ui.Raise(Ui.Get<TextBox>(w, "Date_sortie_box"), "OnClick", System.EventArgs.Empty);
                 Assert.Equal(vus + 2, Ui.Seen.Count);
-                Assert.Contains(System.DateTime.Now.ToShortDateString(), Ui.Text(w, "Emplacement_parking_box"));
+                Assert.Contains(System.DateTime.Now.ToShortDateString(), Ui.Text(w, "Date_entree_box"));
             });
         }
 
@@ -224,9 +224,9 @@ namespace SCardTK.Tests
             {
                 System.Action<Form> choix = d => { ((DateTimePicker)d.Controls[0]).Value = new System.DateTime(2026, 1, 15); d.DialogResult = DialogResult.OK; };
                 Ui.Answer(choix, choix);
-                Ui.Raise(Ui.Get<TextBox>(w, "Emplacement_parking_box"), "OnClick", System.EventArgs.Empty);
+                Ui.Raise(Ui.Get<TextBox>(w, "Date_entree_box"), "OnClick", System.EventArgs.Empty);
                 Ui.Raise(Ui.Get<TextBox>(w, "Date_sortie_box"), "OnClick", System.EventArgs.Empty);
-                Assert.Contains("15/01/2026", Ui.Text(w, "Emplacement_parking_box"));
+                Assert.Contains("15/01/2026", Ui.Text(w, "Date_entree_box"));
                 Assert.Contains("15/01/2026", Ui.Text(w, "Date_sortie_box"));
             });
         }
@@ -237,15 +237,15 @@ namespace SCardTK.Tests
             Courses(Stock, w =>
             {
                 Ui.Get<ComboBox>(w, "Choix_recherche").SelectedItem = "PRODUIT";
-                Ui.Click(w, "Recherche_resident");
+                Ui.Click(w, "Recherche_stock");
                 Assert.Equal("ENTRER UN PRODUIT !!!", Dernier());
                 Ui.Get<TextBox>(w, "Recherche_box").Text = "RIZ";
-                Ui.Click(w, "Recherche_resident");
+                Ui.Click(w, "Recherche_stock");
                 Assert.Equal(1, Grille(w).Rows.Count);
                 Assert.Equal("0600000001", Grille(w).Rows[0].Cells["TELEPHONE"].Value);
                 Ui.Get<ComboBox>(w, "Choix_recherche").SelectedItem = "TOUS LES PRODUITS";
                 Assert.False(Ui.Get<TextBox>(w, "Recherche_box").Enabled);
-                Ui.Click(w, "Recherche_resident");
+                Ui.Click(w, "Recherche_stock");
                 Assert.Equal(3, Grille(w).Rows.Count);
                 Assert.Equal("HUILE", Grille(w).Rows[0].Cells["PRODUIT"].Value);
             });
@@ -257,16 +257,16 @@ namespace SCardTK.Tests
             Courses(Stock, w =>
             {
                 Ui.Get<TextBox>(w, "telephone_box_mod").Text = "0600000001";
-                Ui.Click(w, "Rech_Mod_Resident");
+                Ui.Click(w, "Rech_Suppression");
                 Assert.Equal(2, Grille(w).Rows.Count);
                 Assert.True(Ui.Get<TextBox>(w, "telephone_box_mod").ReadOnly);
                 Ui.Answer(Ui.Yes);
                 Ui.Click(w, "Suppression_button");
                 Assert.Equal("SUPPRESSION EFFECTUEE !!!", Dernier());
                 Assert.False(Ui.Get<Button>(w, "Suppression_button").Visible);
-                Assert.True(Ui.Get<Button>(w, "Rech_Mod_Resident").Visible);
+                Assert.True(Ui.Get<Button>(w, "Rech_Suppression").Visible);
                 Ui.Get<ComboBox>(w, "Choix_recherche").SelectedItem = "TOUS LES PRODUITS";
-                Ui.Click(w, "Recherche_resident");
+                Ui.Click(w, "Recherche_stock");
                 Assert.Equal(1, Grille(w).Rows.Count);
             });
         }
