@@ -425,7 +425,7 @@ namespace SCardTK
 
         private void calcul_charges()
         {
-            int increment_bouble_charge = 0;
+            int caracteres_invalides = 0;
             // Every character must be a decimal digit, so a decimal separator, a minus sign or a
             // space all count as invalid.
             for (int pp = 0; pp < textbox_buget_mensuel.Text.Length; pp++)
@@ -441,10 +441,10 @@ namespace SCardTK
                     (textbox_buget_mensuel.Text.Substring(pp, 1) != "8") &&
                     (textbox_buget_mensuel.Text.Substring(pp, 1) != "9"))
                 {
-                    increment_bouble_charge++;
+                    caracteres_invalides++;
                 }
             }
-            if (increment_bouble_charge > 0)
+            if (caracteres_invalides > 0)
             {
                 // Clearing the box changes its text, which can run calcul_charges again if it is
                 // wired to TextChanged; an empty text then passes the digit check.
